@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using BarcodeScale.Core.Job;
+using BarcodeScale.Core.Utils;
+using CloudApi;
+using EPOS.Common;
+using EPOS.Common.EventsManager;
+using EPOS.Common.Transport;
+using EPOS.Common.Utils;
+using EPOS.Entity;
+using FluentScheduler;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace BarcodeScale.Tests
+{
+    // The EPOS cloud client against the cloud stand-in, started here on a free port.
+    public class CloudClientTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "cloud-" + Guid.NewGuid().ToString("N"));
+        private readonly CloudServer server;
+
+        public CloudClientTests()
+        {
+            Directory.CreateDirectory(dir);
+            // 501 goods of one stock check (two pages of 500), one of them with a second barcode,
+            // and one good of another check.
+            var goods = new JArray();
+            for (int i = 1; i <= 501; i++)
+            {
+                goods.Add(new JObject { { "storeId", "S1" }, { "checkId", "C1" }, { "productNo", "P" + i }, { "allCode", i == 7 ? "P7,X7" : "P" + i } });
+            }
+            goods.Add(new JObject { { "storeId", "S1" }, { "checkId", "C2" }, { "productNo", "Q1" }, { "allCode", "Q1" } });
+            var file = Path.Combine(dir, "data.json");
+            File.WriteAllText(file, new JObject { { "apis", new JObject { { "inventory.goods.lists", goods } } } }.ToString());
+
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            server = new CloudServer(port, file);
+            server.Start();
+            OpenApiUtils.ServerUrl = string.Format("http://127.0.0.1:{0}/openapi", port);
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
+        }
+
+        [Fact]
+        public void RegistrationIsRefusedByTheCloud()
+        {
+            // The calls RegistControl.Activation makes (the control itself needs the other parts' controls).
+            var openApi = OpenApiUtils.Instance.NextApi(ApiType.OTHER);
+            var parameters = OpenApiUtils.Instance.NewParameters();
+            parameters.Add("name", "peripheralregist");
+            parameters.Add("appSign", "estore");
+            parameters.Add("terminalType", "POS-X86");
+            parameters.Add("authCode", "ANY-CODE");
+            parameters.Add("tenantId", "T1");
+            parameters.Add("sign", OpenApiUtils.Instance.Sign(parameters, new List<string>()));
+
+            var response = JsonUtils.Deserialize<OpenResponse<RegistrationCode>>(HttpClientUtils.PostAsync(openApi, openApi.Open, parameters, 20));
+
+            Assert.NotEqual(0, response.Code);
+            Assert.False(string.IsNullOrEmpty(response.Msg));
+            Assert.Null(response.Data);
+        }
+
+        [Fact]
+        public void NetworkJobFollowsTheCloud()
+        {
+            var heard = new List<object>();
+            Action<object, object> handler = (data, extra) => heard.Add(data);
+            MsgEvent.Subscribe("system:network", handler);
+            try
+            {
+                IJob job = new NetworkJob();
+                job.Execute();
+                Assert.True(Global.Instance.Online);
+
+                server.Stop();
+                job.Execute();
+                Assert.False(Global.Instance.Online);
+                Assert.Equal(new object[] { true, false }, heard.ToArray());
+            }
+            finally
+            {
+                MsgEvent.Unsubscribe("system:network", handler);
+            }
+        }
+
+        [Fact]
+        public void StockCheckGoodsComeFromAllPages()
+        {
+            // The rows a granted registration leaves: the store the goods belong to.
+            Global.DataDir = dir;
+            InitData.InitDataBase();
+            using (var db = Global.Instance.OpenDataBase)
+            {
+                db.Insert(new Authc { Id = "1", TenantId = "T1", StoreId = "S1", PosNo = "01" });
+            }
+            Global.Instance.InitAuthc();
+
+            var result = StockUtils.Instance.GetAllInventoryGoodsLists("C1");
+
+            Assert.True(result.Item1, result.Item2);
+            Assert.Equal(502, result.Item3.Count);
+            Assert.Equal(new[] { "P7", "X7" }, result.Item3.Where(x => x.AllCode == "P7,X7").Select(x => x.ProductNo).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void SignatureDependsOnlyOnTheParameters()
+        {
+            var api = OpenApiUtils.Instance.NextApi(ApiType.Business);
+            api.AppSecret = "secret";
+            var first = new SortedList<string, string> { { "name", "inventory.check.add" }, { "data", "{\"a\":1}" }, { "appKey", "k" } };
+            var second = new SortedList<string, string> { { "appKey", "k" }, { "data", "{\"a\":1}" }, { "name", "inventory.check.add" } };
+
+            Assert.Equal(OpenApiUtils.Instance.Sign(api, first), OpenApiUtils.Instance.Sign(api, second));
+            second["data"] = "{\"a\":2}";
+            Assert.NotEqual(OpenApiUtils.Instance.Sign(api, first), OpenApiUtils.Instance.Sign(api, second));
+        }
+    }
+}
