@@ -106,7 +106,7 @@ namespace LabelPrinterV3.Api
                 string barcodeFormat13Val = Convert2PrinterBarcode(barcodeFormat13);
                 int leftPadding = template.Control.LeftPadding;
                 int topPadding = template.Control.TopPadding;
-                int barcodeLineWidth = template.Control.BarcodeLineWidth;
+                int barcodeLineWidth = (int)template.Control.BarcodeLineWidth;
                 int dpi = printer.Dpi;
                 string driveName = printer.Data["drive"];
                 int bqxz = printer.Bqxz;

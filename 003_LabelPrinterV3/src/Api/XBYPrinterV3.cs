@@ -12,7 +12,7 @@ using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Threading;
 using ZXing;
-using static BPLADLL;
+using static LabelPrinterV3.Api.BPLADLL;
 
 namespace LabelPrinterV3.Api
 {
