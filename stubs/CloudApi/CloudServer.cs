@@ -100,7 +100,7 @@ namespace CloudApi
 
         private static string Unescape(string s)
         {
-            return Uri.UnescapeDataString(s.Replace('+', ' '));
+            return WebUtility.UrlDecode(s);
         }
 
         private JObject Handle(string name, JObject req)

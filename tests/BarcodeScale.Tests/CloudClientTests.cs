@@ -95,10 +95,9 @@ namespace BarcodeScale.Tests
             }
         }
 
-        [Fact]
-        public void StockCheckGoodsComeFromAllPages()
+        // The rows a granted registration leaves: the store the goods belong to.
+        private void Registered()
         {
-            // The rows a granted registration leaves: the store the goods belong to.
             Global.DataDir = dir;
             InitData.InitDataBase();
             using (var db = Global.Instance.OpenDataBase)
@@ -106,12 +105,30 @@ namespace BarcodeScale.Tests
                 db.Insert(new Authc { Id = "1", TenantId = "T1", StoreId = "S1", PosNo = "01" });
             }
             Global.Instance.InitAuthc();
+        }
+
+        [Fact]
+        public void StockCheckGoodsComeFromAllPages()
+        {
+            Registered();
 
             var result = StockUtils.Instance.GetAllInventoryGoodsLists("C1");
 
             Assert.True(result.Item1, result.Item2);
             Assert.Equal(502, result.Item3.Count);
             Assert.Equal(new[] { "P7", "X7" }, result.Item3.Where(x => x.AllCode == "P7,X7").Select(x => x.ProductNo).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void LargeStockCheckIsAdded()
+        {
+            Registered();
+            var details = Enumerable.Range(1, 3000).Select(i => new Dictionary<string, object> { { "productNo", "商品" + i }, { "quantity", i } }).ToList();
+
+            var result = StockUtils.Instance.InventoryCheckAdd(new Dictionary<string, object> { { "storeId", "S1" }, { "details", details } });
+
+            Assert.True(result.Item1, result.Item3);
+            Assert.Equal("01", result.Item4["posNo"]);
         }
 
         [Fact]

@@ -56,7 +56,7 @@ namespace EPOS.Common.Utils
                 {
                     body.Append('&');
                 }
-                body.Append(Uri.EscapeDataString(kv.Key)).Append('=').Append(Uri.EscapeDataString(kv.Value ?? string.Empty));
+                body.Append(WebUtility.UrlEncode(kv.Key)).Append('=').Append(WebUtility.UrlEncode(kv.Value ?? string.Empty));
             }
             var bytes = Encoding.UTF8.GetBytes(body.ToString());
 

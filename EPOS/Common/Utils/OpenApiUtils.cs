@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using EPOS.Common.HttpApi;
@@ -156,7 +157,7 @@ namespace EPOS.Common.Utils
                 {
                     continue;
                 }
-                text.Append(kv.Key).Append(noEscapeKeys.Contains(kv.Key) ? kv.Value : Uri.EscapeDataString(kv.Value));
+                text.Append(kv.Key).Append(noEscapeKeys.Contains(kv.Key) ? kv.Value : WebUtility.UrlEncode(kv.Value));
             }
             text.Append(secret ?? string.Empty);
             using (var md5 = MD5.Create())

@@ -14,6 +14,10 @@ namespace DevComponents.DotNetBar.Controls
 
         public eWatermarkBehavior WatermarkBehavior { get; set; }
 
+        public string WatermarkText { get; set; }
+
+        public Font WatermarkFont { get; set; }
+
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             if (PreventEnterBeep && !Multiline && e.KeyChar == '\r')
