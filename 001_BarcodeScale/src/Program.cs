@@ -2,6 +2,7 @@ using BarcodeScale.Core.Utils;
 using EPOS.Common;
 using EPOS.Common.Utils;
 using EPOS.Entity;
+using LabelPrinterV3.Utils;
 using NPoco.Linq;
 using NLog;
 using System;
@@ -43,7 +44,7 @@ namespace BarcodeScale
             }
             catch (Exception exception)
             {
-                var dbFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "assistant_data") + "\\estore.s3db";
+                var dbFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "assistant_data") + "/estore.s3db";
                 if (File.Exists(dbFile)) File.Delete(dbFile);
                 LogManager.GetCurrentClassLogger().Info(exception.Message);
                 MessageBox.Show("初始化数据库失败,即将退出...");
@@ -136,11 +137,11 @@ namespace BarcodeScale
                 dbVer = dbVersion.DbVersion.ToDecimal();
 
                 var dataBasePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-                    "assistant_data\\estore.s3db");
+                    "assistant_data/estore.s3db");
                 var dataBaseBackupPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-                    "assistant_data\\backup\\estore.s3db");
+                    "assistant_data/backup/estore.s3db");
                 var backupFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-                    "assistant_data\\backup");
+                    "assistant_data/backup");
                 if (!Directory.Exists(backupFolder)) Directory.CreateDirectory(backupFolder);
                 // Everything below, including the backup and all scripts, runs only when the app
                 // version is newer than the stored database version.

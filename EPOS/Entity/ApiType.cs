@@ -1,0 +1,10 @@
+namespace EPOS.Entity
+{
+    public enum ApiType
+    {
+        OTHER,
+        Business,
+        Central,
+        Extern
+    }
+}
