@@ -50,6 +50,8 @@ namespace BarcodeScale.Tests
         public void Dispose()
         {
             server.Stop();
+            Global.DataDir = "assistant_data";
+            Directory.Delete(dir, true);
         }
 
         [Fact]
