@@ -1,3 +1,5 @@
+using System.Text;
+
 namespace LabelPrinterV3.Entity
 {
     /// <summary>
@@ -6,9 +8,9 @@ namespace LabelPrinterV3.Entity
     public class PrintContent
     {
         /// <summary>
-        /// 指令文本(取 ToString())
+        /// 指令文本
         /// </summary>
-        public object Content { get; set; }
+        public StringBuilder Content { get; set; }
 
         public RowFormat Format { get; set; }
 
