@@ -55,3 +55,31 @@ CREATE TABLE IF NOT EXISTS pos_card_recharge_order_pay (id VARCHAR(64) PRIMARY K
 CREATE TABLE IF NOT EXISTS pos_member_times_recharge_order (id VARCHAR(64) PRIMARY KEY, finishDate VARCHAR(32));
 CREATE TABLE IF NOT EXISTS pos_member_times_recharge_order_pay (id VARCHAR(64) PRIMARY KEY, orderId VARCHAR(64), finishDate VARCHAR(32));
 CREATE TABLE IF NOT EXISTS pos_deposit_order (id VARCHAR(64) PRIMARY KEY, uploadStatus INT DEFAULT 0, createDate VARCHAR(32));
+
+-- written by the data download (DownloadApi); the label printer reads the store and promotion tables
+CREATE TABLE IF NOT EXISTS pos_store_info (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), no VARCHAR(32), name VARCHAR(128));
+CREATE TABLE IF NOT EXISTS pos_promotion_category (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), ticketId VARCHAR(64), categoryId VARCHAR(64), discount DECIMAL(24,4));
+CREATE TABLE IF NOT EXISTS pos_promotion_brand (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), ticketId VARCHAR(64), brandId VARCHAR(64), categoryId VARCHAR(64), discount DECIMAL(24,4));
+CREATE TABLE IF NOT EXISTS pos_promotion_mix_rule (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), ticketId VARCHAR(64), discount DECIMAL(24,4));
+CREATE TABLE IF NOT EXISTS pos_promotion_product_black (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), ticketId VARCHAR(64), specId VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_promotion_gift_product (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), ticketId VARCHAR(64), specId VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_product_code (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), productId VARCHAR(64), specId VARCHAR(64), code VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_product_contact (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), productId VARCHAR(64), specId VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_worker_role (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), workerId VARCHAR(64), roleId VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_worker_pos_module (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), roleId VARCHAR(64), moduleId VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_warehouse (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), storeId VARCHAR(64), no VARCHAR(32), name VARCHAR(128));
+CREATE TABLE IF NOT EXISTS pos_member_setting (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_member_level (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), no VARCHAR(32), name VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_member_level_category_discount (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), levelId VARCHAR(64), categoryId VARCHAR(64), discount DECIMAL(24,4));
+CREATE TABLE IF NOT EXISTS pos_member_type (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), name VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_member_tag (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), groupId VARCHAR(64), name VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_member_tag_group (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), name VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_member_point_rule_category (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), ruleId VARCHAR(64), categoryId VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_member_point_rule_brand (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), ruleId VARCHAR(64), brandId VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_times_count_project (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), name VARCHAR(128));
+CREATE TABLE IF NOT EXISTS pos_times_count_project_detail (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), projectId VARCHAR(64), productId VARCHAR(64), specId VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_sales_setting (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_eleme_product_mapping (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), productId VARCHAR(64), specId VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_plateform (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), name VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_base_parameter (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), name VARCHAR(64));
+CREATE TABLE IF NOT EXISTS pos_kit_plan_product (id VARCHAR(64) PRIMARY KEY, tenantId VARCHAR(64), planId VARCHAR(64), productId VARCHAR(64));
