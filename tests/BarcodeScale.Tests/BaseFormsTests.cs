@@ -1,0 +1,188 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BarcodeScale.Component;
+using EPOS.Common;
+using EPOS.Common.Utils;
+using EPOS.Component;
+using Xunit;
+
+namespace BarcodeScale.Tests
+{
+    // 001's windows on the EPOS base forms and controls, shown under Xvfb.
+    public class BaseFormsTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "forms-" + Guid.NewGuid().ToString("N"));
+
+        public BaseFormsTests()
+        {
+            Global.DataDir = dir;
+            InitData.InitDataBase();
+            Global.Instance.InitAuthc();
+        }
+
+        public void Dispose()
+        {
+            foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+                form.Close();
+            Global.DataDir = "assistant_data";
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static void Call(object target, string method, params object[] args)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+        }
+
+        // Taps the key in column col, row row of the 4x4 pad laid out on the control's size.
+        private static void Tap(LoginKeyboardControl pad, int col, int row)
+        {
+            var p = new Point(6 + col * (pad.ClientSize.Width - 6) / 4 + 20, 6 + row * (pad.ClientSize.Height - 6) / 4 + 20);
+            Call(pad, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+            Call(pad, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+        }
+
+        private static bool ToastShown(string msg)
+        {
+            return Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.Controls.Count == 1 && f.Controls[0].Text == msg);
+        }
+
+        private static Form Host(Control control)
+        {
+            var form = new Form { ClientSize = control.Size };
+            form.Controls.Add(control);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        [Fact]
+        public void TitleBarsAreLaidOutAsDesigned()
+        {
+            var box = new MainControlBox();
+            var top = new newTopControl();
+            using (Host(box))
+            using (Host(top))
+            {
+                Assert.Equal(new Rectangle(974, 0, 50, 40), Field<Control>(box, "lblClose").Bounds);
+                Assert.Equal(new Rectangle(924, 0, 50, 40), Field<Control>(box, "lblMax").Bounds);
+                Assert.Equal(new Rectangle(874, 0, 50, 40), Field<Control>(box, "lblMin").Bounds);
+                Assert.Equal(new Rectangle(831, 0, 43, 40), Field<Control>(box, "lblNetworkStatus").Bounds);
+                Assert.Equal(new Rectangle(78, 0, 192, 40), Field<Control>(box, "lblTitle").Bounds);
+                Assert.Equal(new Rectangle(270, 0, 561, 40), Field<Control>(box, "lblStoreInfo").Bounds);
+                Assert.Equal(new Rectangle(371, 0, 66, 66), Field<Control>(top, "btnClose").Bounds);
+                Assert.Equal(Color.SteelBlue, top.NewBackColor);
+
+                object closedBy = null;
+                box.CloseClick += (s, e) => closedBy = s;
+                Call(Field<Control>(box, "lblClose"), "OnClick", EventArgs.Empty);
+                Assert.Same(box, closedBy);
+            }
+        }
+
+        [Fact]
+        public void KeypadTypesIntoTheFocusedBoxAndEnterAsksForTheCode()
+        {
+            var regist = new RegistControl();
+            using (Host(regist))
+            {
+                var pad = Field<LoginKeyboardControl>(regist, "loginKeyboardControl1");
+                var tenant = Field<NumericTextBox>(regist, "txtTenant");
+                var code = Field<NumericTextBox>(regist, "txtAuthCode");
+                Assert.Equal(new Rectangle(335, 58, 350, 330), pad.Bounds);
+                Assert.Equal(new Point(99, 140), tenant.Location);
+
+                // 1, 2, 退格, 3 into the merchant number, which has the focus after loading.
+                Tap(pad, 0, 0);
+                Tap(pad, 1, 0);
+                Tap(pad, 3, 0);
+                Tap(pad, 2, 0);
+                Assert.Equal("13", tenant.Text);
+
+                // 确定 in an empty code box: the code is asked for and nothing is sent.
+                regist.ActiveControl = code;
+                Tap(pad, 1, 2);
+                Assert.Equal("8", code.Text);
+                Tap(pad, 3, 1);
+                Assert.Equal("", code.Text);
+                Tap(pad, 3, 3);
+                Assert.True(ToastShown("请输入产品激活码..."));
+                Assert.Equal("13", tenant.Text);
+            }
+        }
+
+        [Fact]
+        public void EnterKeyInTheCodeBoxStartsActivation()
+        {
+            var regist = new RegistControl();
+            using (Host(regist))
+            {
+                var code = Field<NumericTextBox>(regist, "txtAuthCode");
+                code.Text = "123";
+                Call(code, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                // Three characters are too short a code, so it is asked for again.
+                Assert.True(ToastShown("请输入产品激活码..."));
+                Assert.Equal("确定", Field<Control>(regist, "btnRegist").Text);
+            }
+        }
+
+        [Fact]
+        public void NumericBoxTakesOnlyWhatItAllows()
+        {
+            var form = new InitDataForm();
+            var pwd = Field<NumericTextBox>(form, "txtPwd");
+            Func<NumericTextBox, char, bool> accepts = (box, c) =>
+            {
+                var e = new KeyPressEventArgs(c);
+                Call(box, "OnKeyPress", e);
+                return !e.Handled;
+            };
+            Assert.True(accepts(pwd, '7'));
+            Assert.True(accepts(pwd, '\b'));
+            Assert.False(accepts(pwd, 'a'));
+            Assert.False(accepts(pwd, '-'));
+            Assert.False(accepts(pwd, '.'));
+            Assert.False(accepts(pwd, ' '));
+
+            var price = new NumericTextBox { AllowDecimalSeparator = true, AllowNegativeSign = true, MaxDecimalDigit = 2, Text = "1.2" };
+            price.Select(3, 0);
+            Assert.True(accepts(price, '3'));
+            Assert.False(accepts(price, '.'));
+            Assert.False(accepts(price, '-'));
+            price.Text = "1.23";
+            price.Select(4, 0);
+            Assert.False(accepts(price, '4'));
+            price.Select(0, 0);
+            Assert.True(accepts(price, '-'));
+            Assert.True(accepts(price, '9'));
+            form.Dispose();
+        }
+
+        [Fact]
+        public void ClearDataRefusesAWrongPasswordAndClosesOnTheCloseButton()
+        {
+            var form = new InitDataForm();
+            form.Show();
+            Application.DoEvents();
+            Field<NumericTextBox>(form, "txtPwd").Text = "20200531";
+            Call(Field<TouchButtonX>(form, "btnRegist"), "OnClick", EventArgs.Empty);
+            Assert.True(ToastShown("密码错误"));
+            Assert.True(form.Visible);
+
+            var close = Field<TouchButtonX>(form, "touchButtonX1");
+            string key = null;
+            close.TouchClick += (s, e) => key = e.Value;
+            Call(close, "OnClick", EventArgs.Empty);
+            Assert.Equal("accept", key);
+            Assert.True(form.IsDisposed);
+        }
+    }
+}
