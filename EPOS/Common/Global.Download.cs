@@ -20,10 +20,24 @@ namespace EPOS.Common
             DownloadCacheName.StoreInfoDownload.ToString()
         };
 
+        private StoreInfo _store;
+
+        private bool _storeInstalled;
+
         /// <summary>
-        /// 登录门店(pos_store_info 中注册门店的行)；还没有下载过门店数据时为空
+        /// 登录门店(pos_store_info 中注册门店的行)，第一次读取时从本地库加载；还没有下载过门店数据时为空
         /// </summary>
-        public StoreInfo Store { get; private set; }
+        public StoreInfo Store
+        {
+            get
+            {
+                if (!_storeInstalled)
+                {
+                    InstallStoreInfo();
+                }
+                return _store;
+            }
+        }
 
         /// <summary>
         /// 从本地库读取登录门店
@@ -32,8 +46,9 @@ namespace EPOS.Common
         {
             using (var db = OpenDataBase)
             {
-                Store = db.FirstOrDefault<StoreInfo>("where id = @0", Authc.StoreId);
+                _store = db.FirstOrDefault<StoreInfo>("where id = @0", Authc.StoreId);
             }
+            _storeInstalled = true;
         }
 
         /// <summary>
