@@ -5,6 +5,15 @@ namespace EPOS.Entity.AdjustPrice
     /// </summary>
     public class AdjustPriceTicketResponse
     {
+        public string Id { get; set; }
+        public string TicketNo { get; set; }
+        public string SetMan { get; set; }
+        /// <summary>
+        /// 状态：0草稿，1已审核
+        /// </summary>
+        public int Status { get; set; }
+        public string CreateDate { get; set; }
+        public string Memo { get; set; }
         /// <summary>
         /// 调整的价格，逗号分隔：salePrice,vipPrice,vipPrice2..4
         /// </summary>

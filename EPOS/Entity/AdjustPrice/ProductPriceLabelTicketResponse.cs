@@ -6,5 +6,13 @@ namespace EPOS.Entity.AdjustPrice
     public class ProductPriceLabelTicketResponse
     {
         public long Id { get; set; }
+        public string TicketNo { get; set; }
+        public int Status { get; set; }
+        /// <summary>
+        /// 已打印次数
+        /// </summary>
+        public int PrintCount { get; set; }
+        public string Memo { get; set; }
+        public string CreateDate { get; set; }
     }
 }

@@ -5,5 +5,13 @@ namespace EPOS.Entity.AdjustPrice
     /// </summary>
     public class PurchaseReceiptTicketResponse
     {
+        public string Id { get; set; }
+        public string TicketNo { get; set; }
+        public string SetMan { get; set; }
+        /// <summary>
+        /// 状态：0草稿，1已审核
+        /// </summary>
+        public int Status { get; set; }
+        public string CreateDate { get; set; }
     }
 }
