@@ -32,7 +32,6 @@ using EPOS.Entity.AdjustPrice;
 using EPOS.Entity.DataProcess;
 using EPOS.Entity.Cache;
 
-using LabelPrinterV3.Task;
 using LabelPrinterV3.Forms;
 
 using NLog;

@@ -33,6 +33,7 @@ using ZXing.QrCode.Internal;
 using static EPOS.Common.Utils.NamedPipe.NamedPipeClient;
 using Control = System.Windows.Forms.Control;
 using TreeNode = System.Windows.Forms.TreeNode;
+using StringUtils = LabelPrinterV3.Utils.StringUtils;
 
 namespace LabelPrinterV3
 {

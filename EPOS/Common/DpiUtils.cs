@@ -59,6 +59,14 @@ namespace EPOS.Common
         }
 
         /// <summary>
+        /// 毫米转屏幕像素
+        /// </summary>
+        public static int MillimetersToPixelsWidth(int millimeters)
+        {
+            return MillimetersToPixelsWidth((double)millimeters);
+        }
+
+        /// <summary>
         /// 毫米转打印机点数
         /// </summary>
         public static int MillimetersToDots(int dpi, double millimeters)
