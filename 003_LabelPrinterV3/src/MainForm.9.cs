@@ -143,6 +143,7 @@ namespace LabelPrinterV3
                                             {
                                                 ShowToastNotify(this, $"[{proExt.BarCode}]{proExt.Name}已存在");
                                                 cell.BeginEdit(true);
+                                                return;
                                             }
                                         }
                                     }

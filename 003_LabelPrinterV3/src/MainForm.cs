@@ -22,7 +22,7 @@ namespace LabelPrinterV3
     {
         #region 成员
 
-        private const string DEFAULT_TEM_PATH = "label\\template";
+        private const string DEFAULT_TEM_PATH = "label/template";
         private const string DEFAULT_TEM_NAME = "标签默认模板.tem";
         private const string DEFAULT_BARCODE_TEM_NAME = "条码标签默认模板.tem";
         private const string DEFAULT_CONFIG_PATH = "label";

@@ -10,7 +10,7 @@ namespace DevComponents.DotNetBar.Controls
     {
         public Line()
         {
-            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.SupportsTransparentBackColor, true);
         }
 
         public bool VerticalLine { get; set; }
