@@ -73,7 +73,7 @@ namespace LabelPrinterV3
                     foreach (var detail in list)
                     {
                         var product = products.FirstOrDefault(x => x.SpecId == detail.SpecId);
-                        newProducts.Add(product);
+                        if (product != null) newProducts.Add(product);
                     }
 
                     // Stock and promotion prices are filled in before copying, so every copy
@@ -166,7 +166,7 @@ namespace LabelPrinterV3
                         {
                             product.StockQuantity = detail.ReceiveQuantity;
                         }
-                        newProducts.Add(product);
+                        if (product != null) newProducts.Add(product);
                     }
                     if (!cbxSelectTicketQuantity.Checked)
                     {

@@ -753,7 +753,7 @@ namespace LabelPrinterV3
         /// 安装带打印的标签
         /// </summary>
         /// <returns></returns>
-        private List<Hashtable> InstallPrintProduct()
+        private List<Hashtable> InstallPrintProduct(bool updatePrintNum = true)
         {
             var list = new List<Hashtable>();
             try
@@ -786,7 +786,7 @@ namespace LabelPrinterV3
                         }
                     }
                 }
-                if (watchTickets.Any())
+                if (updatePrintNum && watchTickets.Any())
                 {
                     if(!UpdateProductPriceLabelPrintNum(watchTickets))
                     {

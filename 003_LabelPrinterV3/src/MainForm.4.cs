@@ -488,7 +488,7 @@ namespace LabelPrinterV3
         {
             currentPage = 0;
             // The data, printer and template are reloaded at the start of each job.
-            dataList = InstallPrintProduct();
+            dataList = InstallPrintProduct(false);
             printer = GetPrinterObject();
             template = GetPrinterTemplate(true);
             int cloumn = template.Control.LabelColumnNum;

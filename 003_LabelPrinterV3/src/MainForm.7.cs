@@ -572,7 +572,7 @@ namespace LabelPrinterV3
             if (currentPrint == 0)
             {
                 //查询数据
-                var rowDataList = InstallPrintProduct();
+                var rowDataList = InstallPrintProduct(false);
                 //有数据再打印
                 if (rowDataList.Count > 0)
                 {

@@ -250,8 +250,19 @@ namespace DevComponents.DotNetBar.SuperGrid
             item.Panel = panel;
             base.InsertItem(index, item);
             SuperGridControl grid = panel.Grid;
-            if (index >= grid.RowCount) grid.Rows.Add();
-            else grid.Rows.Insert(index, 1);
+            // The DataGridView makes the first added row current and, in EditOnEnter, opens its
+            // editor; a SuperGrid row going in starts no edit, so that is held off here.
+            DataGridViewEditMode mode = grid.EditMode;
+            grid.EditMode = DataGridViewEditMode.EditProgrammatically;
+            try
+            {
+                if (index >= grid.RowCount) grid.Rows.Add();
+                else grid.Rows.Insert(index, 1);
+            }
+            finally
+            {
+                grid.EditMode = mode;
+            }
             grid.OnRowAdded();
         }
 

@@ -1,0 +1,227 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using CloudApi;
+using DevComponents.DotNetBar.Controls;
+using DevComponents.DotNetBar.SuperGrid;
+using EPOS.Common;
+using EPOS.Common.Utils;
+using EPOS.Entity;
+using LabelPrinterV3;
+using LabelPrinterV3.Forms;
+using LabelPrinterV3.Utils;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace BarcodeScale.Tests
+{
+    // The label printer's four ticket buttons: each handler opens its picker, the test picks the
+    // first ticket and accepts, and the rows that land in the window's grid are checked. Local data
+    // comes from a download of the cloud stand-in's sample data (login store S01).
+    public class TicketPickerTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "tickets-" + Guid.NewGuid().ToString("N"));
+        private readonly JObject data;
+        private CloudServer server;
+        private MainForm window;
+        private int messages;
+
+        public TicketPickerTests()
+        {
+            Global.DataDir = dir;
+            InitData.InitDataBase();
+            using (var db = Global.Instance.OpenDataBase)
+            {
+                db.Insert(new Authc { Id = "1", TenantId = "T001", StoreId = "S01", StoreNo = "0000" });
+            }
+            Global.Instance.InitAuthc();
+            Global.Instance.InstallStoreInfo();
+            data = JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample-data.json")));
+            // A detail whose product the local data does not hold, first on its ticket.
+            ((JArray)data["apis"]["purchase.receive.detail"]).Insert(0, new JObject { { "id", "PRD00" }, { "ticketId", "PR01" }, { "storeId", "S01" }, { "specId", "SPX" }, { "productNo", "9999" }, { "productName", "无档案" }, { "receiveQuantity", 5 } });
+            ((JArray)data["apis"]["product.adjustPrice.detail"]).Insert(0, new JObject { { "id", "APD00" }, { "ticketId", "AP01" }, { "storeId", "S01" }, { "specId", "SPX" }, { "productNo", "9999" }, { "productName", "无档案" }, { "newSalePrice", 1 } });
+            var file = Path.Combine(dir, "cloud.json");
+            File.WriteAllText(file, data.ToString());
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            server = new CloudServer(port, file);
+            server.Start();
+            OpenApiUtils.ServerUrl = string.Format("http://127.0.0.1:{0}/openapi", port);
+
+            using (var download = new DownloadForm())
+            {
+                Application.Run(download);
+                Assert.Equal(DialogResult.OK, download.DialogResult);
+            }
+            DataCacheManager.GetCacheList<EPOS.Entity.Cache.PromotionEntity>(DataCacheEnum.PROMOTION, true);
+        }
+
+        private void OpenWindow()
+        {
+            window = new MainForm();
+            window.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            if (window != null) window.Dispose();
+            server.Stop();
+            Global.DataDir = "assistant_data";
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        }
+
+        private T Field<T>(string name)
+        {
+            if (window == null) OpenWindow();
+            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+        }
+
+        private object Call(string method, params object[] args)
+        {
+            if (window == null) OpenWindow();
+            return typeof(MainForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, args);
+        }
+
+        // Runs a button handler; while its picker is open, accepts the picker's first ticket, and
+        // closes any message box (counted in messages).
+        private void Import<TPicker>(string handler) where TPicker : Form
+        {
+            Answering(typeof(TPicker), () => Call(handler, null, EventArgs.Empty));
+        }
+
+        private object Answering(Type picker, Func<object> run)
+        {
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (form.GetType() == picker && form.Visible)
+                        {
+                            ((Button)form.Controls.Find("btnOk", true)[0]).PerformClick();
+                        }
+                        else if (form.GetType().Name.Contains("MessageBox"))
+                        {
+                            messages++;
+                            form.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                return run();
+            }
+        }
+
+        private List<GridRow> Rows()
+        {
+            return Field<SuperGridControl>("gridProduct").PrimaryGrid.Rows.Cast<GridRow>().Where(r => r.Tag is ProductExt).ToList();
+        }
+
+        private static GridRow Row(List<GridRow> rows, string specId)
+        {
+            return rows.Single(r => ((ProductExt)r.Tag).SpecId == specId);
+        }
+
+        [Fact]
+        public void PromotionTicketAddsItsProductsAtThePromotionPrice()
+        {
+            Field<CheckBoxX>("cbxSelectStockQuantity").Checked = true;
+            Field<CheckBoxX>("cbxSelectTicketQuantity").Checked = false;
+
+            Import<SelectPromotionTicket>("BtnImpPromotionTicket_Click");
+
+            // CX20240301: special price 4.99 for 香蕉; print number from the cloud stock (12).
+            var row = Rows().Single();
+            Assert.Equal("SP02", ((ProductExt)row.Tag).SpecId);
+            Assert.Equal(4.99m, Convert.ToDecimal(row.Cells["SpecialPrice"].Value));
+            Assert.Equal(12m, Convert.ToDecimal(row.Cells["PrintNum"].Value));
+        }
+
+        [Fact]
+        public void PriceLabelTicketAddsRowsWithTicketQuantityAndId()
+        {
+            Field<CheckBoxX>("cbxSelectTicketQuantity").Checked = true;
+            Field<CheckBoxX>("cbxSelectStockQuantity").Checked = false;
+
+            Import<SelectProductPriceLabelForm>("BtnLabelTicket_Click");
+
+            var rows = Rows();
+            Assert.Equal(2, rows.Count);
+            Assert.Equal(2m, Convert.ToDecimal(Row(rows, "SP03").Cells["PrintNum"].Value));
+            Assert.Equal(1m, Convert.ToDecimal(Row(rows, "SP04").Cells["PrintNum"].Value));
+            Assert.All(rows, r => Assert.Equal(1001L, Convert.ToInt64(r.Cells["ProductPriceLabelTicket"].Value)));
+        }
+
+        [Fact]
+        public void AdjustPriceTicketAddsNewPricesAndSkipsUnknownProducts()
+        {
+            Field<CheckBoxX>("cbxSelectStockQuantity").Checked = false;
+            Import<SelectAdjustPriceOrder>("BtnAdjustPriceTicket_Click");
+
+            // Type "salePrice,vipPrice": both new prices; the detail without local product is not a row.
+            var rows = Rows();
+            Assert.Equal(2, rows.Count);
+            Assert.Equal(11.80m, Convert.ToDecimal(Row(rows, "SP01").Cells["SalePrice"].Value));
+            Assert.Equal(10.80m, Convert.ToDecimal(Row(rows, "SP01").Cells["VipPrice"].Value));
+            Assert.Equal(9.50m, Convert.ToDecimal(Row(rows, "SP03").Cells["SalePrice"].Value));
+            Assert.Equal(8.80m, Convert.ToDecimal(Row(rows, "SP03").Cells["VipPrice2"].Value));
+        }
+
+        [Fact]
+        public void PurchaseReceiptAddsReceivedQuantitiesAndKeepsPromotionPrices()
+        {
+            Field<CheckBoxX>("cbxSelectTicketQuantity").Checked = true;
+            Field<CheckBoxX>("cbxSelectStockQuantity").Checked = false;
+
+            Import<PurchaseReceiptOrder>("BtnPurchaseReceiptTicket_Click");
+
+            var rows = Rows();
+            Assert.Equal(2, rows.Count);
+            Assert.Equal(50m, Convert.ToDecimal(Row(rows, "SP01").Cells["PrintNum"].Value));
+            Assert.Equal(30m, Convert.ToDecimal(Row(rows, "SP02").Cells["PrintNum"].Value));
+            // The unknown detail does not keep the store's promotion (CX20240301) off 香蕉.
+            Assert.Equal(4.99m, Convert.ToDecimal(Row(rows, "SP02").Cells["SpecialPrice"].Value));
+        }
+
+        [Fact]
+        public void PrintingPriceLabelRowsReportsTheTicketOnceAndAFailedReportPrintsNothing()
+        {
+            Field<CheckBoxX>("cbxSelectTicketQuantity").Checked = true;
+            Field<CheckBoxX>("cbxSelectStockQuantity").Checked = false;
+            Import<SelectProductPriceLabelForm>("BtnLabelTicket_Click");
+
+            // What the print button prints: 2 + 1 labels of one ticket, counted once.
+            var labels = (List<Hashtable>)Answering(null, () => Call("InstallPrintProduct", true));
+
+            Assert.Equal(3, labels.Count);
+            Assert.Equal(0, messages);
+            Assert.Equal(1, PrintCount());
+
+            // A ticket the cloud does not know: the report fails and nothing is printed.
+            foreach (var row in Rows())
+            {
+                row.Cells["ProductPriceLabelTicket"].Value = 9999L;
+            }
+            Assert.Empty((List<Hashtable>)Answering(null, () => Call("InstallPrintProduct", true)));
+            Assert.Equal(1, messages);
+            Assert.Equal(1, PrintCount());
+        }
+
+        private static int PrintCount()
+        {
+            var res = ProductPriceLabelUtils.TicketList(1, null, null, null, "S01");
+            Assert.True(res.Item1, res.Item2);
+            return res.Item3.ListData.Single(t => t.Id == 1001).PrintCount;
+        }
+    }
+}
