@@ -33,15 +33,11 @@ namespace EPOS.Common
         }
 
         /// <summary>
-        /// 读取系统参数(pos_config 的 group/keys)，没有时返回null
+        /// 读取系统参数(Global.ReloadConfig 载入的 pos_config group/keys)，没有时返回null
         /// </summary>
         public static string GetLineSystemSet(string group, string key)
         {
-            using (var db = Global.Instance.OpenDataBase)
-            {
-                var config = db.FirstOrDefault<Config>("where [group] = @0 and [keys] = @1", group, key);
-                return config == null ? null : config.Values;
-            }
+            return Global.Instance.GetConfigValue(group, key);
         }
 
         private static object LoadCacheList(DataCacheEnum cacheType)

@@ -56,7 +56,7 @@ namespace BarcodeScale.Tests
             SqliteUtils.Execute("insert into pos_store_product (id, tenantId, storeId, productId, specId, status, salePrice, vipPrice) values ('SPR04B', 'T001', 'S01', 'P04', 'SP04B', 1, 28, 27)");
             SqliteUtils.Execute("update pos_product set createDate = '2020-01-01 00:00:00'");
             SqliteUtils.Execute("update pos_product set createDate = '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "' where id = 'P03'");
-            SqliteUtils.Execute("insert into pos_config (id, tenantId, [group], [keys], [values]) values ('CF1', 'T001', 'PRODUCT', 'product_newProductDay', '7')");
+            BarcodeScale.Core.Utils.ConfigUtils.SaveConfig("PRODUCT", "product_newProductDay", "7");
         }
 
         public void Dispose()
