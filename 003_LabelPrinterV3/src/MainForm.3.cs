@@ -567,7 +567,7 @@ namespace LabelPrinterV3
             printerObject.Dpi = Convert.ToInt32(printerDpiCom.SelectedValue);
             printerObject.Density = Convert.ToInt32(densityCom.Value);
             // Only index 0 means continuous paper; every other index means gap paper.
-            printerObject.Sensor = (printerSenseCom.SelectedIndex == 0) ? PrinterSensorTypeEnum.连续纸 : PrinterSensorTypeEnum.间隙纸张;
+            printerObject.Sensor = (printerSenseCom.SelectedIndex == 0) ? PrinterSensorTypeEnum.黑标感测器 : PrinterSensorTypeEnum.垂直间距感测器;
             printerObject.BlackLineHeight = Convert.ToInt32(blackHCom.Value);
             printerObject.BlackAttachLength = Convert.ToInt32(blackGoPageLengthCom.Value);
             printerObject.Bqxz = GetLabelXzValue();

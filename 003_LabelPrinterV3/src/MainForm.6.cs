@@ -39,8 +39,8 @@ namespace LabelPrinterV3 {
                 var printerDpi = printer.Dpi;
 
                 // PaperSize is in hundredths of an inch; a width of 400 gives 10.16 here.
-                var paperWidth = document.DefaultPageSettings.PaperSize.Width * (decimal) 2.54 / 100;
-                var paperHeight = document.DefaultPageSettings.PaperSize.Height * (decimal) 2.54 / 100;
+                var paperWidth = document.DefaultPageSettings.PaperSize.Width * (decimal) 25.4 / 100;
+                var paperHeight = document.DefaultPageSettings.PaperSize.Height * (decimal) 25.4 / 100;
                 var templateDesignRowGap = template.Control.LabelRowLength;
                 var templateDesignColumnGap = template.Control.LabelColumnLength;
                 var templateWidth = template.Control.BqWidth;

@@ -4,11 +4,13 @@
 //   "dataTypes": { "<DownloadCacheName>": ["<api name>", ...] }  the version of a data type is
 //                a hash of the rows of its apis, so it changes when its data changes
 //   "stock":     [{ storeId, warehouseId, specId, quantity }]  summed per spec
+//   "downloads": { "<zip name>": ["<file>", ...] }  GET /download/<zip name>: a zip of those files
 // Updates (label print counts, stock-check tickets) are kept in memory only.
 // "peripheralregist" (the product activation) always refuses: this is not a licence server.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
@@ -25,6 +27,10 @@ namespace CloudApi
         private readonly JObject _data;
 
         public string Url { get; private set; }
+
+        // The folder of the printer component files served under /download/ (the program's folder,
+        // where the printer SDK stand-in is installed).
+        public string FilesDir { get; set; } = AppDomain.CurrentDomain.BaseDirectory;
 
         public CloudServer(int port, string dataFile)
         {
@@ -56,6 +62,11 @@ namespace CloudApi
             {
                 return; // stopped
             }
+            if (ctx.Request.HttpMethod == "GET" && ctx.Request.Url.AbsolutePath.StartsWith("/download/"))
+            {
+                Download(ctx);
+                return;
+            }
             JObject answer;
             try
             {
@@ -82,6 +93,31 @@ namespace CloudApi
             ctx.Response.ContentType = "application/json; charset=utf-8";
             ctx.Response.ContentLength64 = bytes.Length;
             ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            ctx.Response.Close();
+        }
+
+        // GET /download/<name>.zip: the printer components a brand installs, a zip of the files the
+        // data file lists under "downloads" for that name, taken from FilesDir.
+        private void Download(HttpListenerContext ctx)
+        {
+            var files = _data["downloads"]?[ctx.Request.Url.AbsolutePath.Substring("/download/".Length)] as JArray;
+            if (files == null)
+            {
+                ctx.Response.StatusCode = 404;
+                ctx.Response.Close();
+                return;
+            }
+            var zip = new MemoryStream();
+            using (var archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+            {
+                foreach (var file in files)
+                {
+                    archive.CreateEntryFromFile(Path.Combine(FilesDir, (string)file), (string)file);
+                }
+            }
+            ctx.Response.ContentType = "application/zip";
+            ctx.Response.ContentLength64 = zip.Length;
+            ctx.Response.OutputStream.Write(zip.ToArray(), 0, (int)zip.Length);
             ctx.Response.Close();
         }
 

@@ -21,6 +21,10 @@
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <unistd.h>
+#include <arpa/inet.h>
+#include <netinet/in.h>
+#include <sys/socket.h>
 
 #define API __attribute__((visibility("default")))
 typedef uint16_t wchar16;
@@ -108,16 +112,32 @@ static const char *W(const wchar16 *w)
 #define CH(c) ((char)((c) & 0xFF))
 
 /* ---- POSDLL.dll (ByPosDll) ---- */
+/* The network port (type 21) is a TCP connection to <name>:9100, as with a network printer;
+   what is written is also sent there. No listener: the open fails with -1. */
+static int g_sock = -1;
 API intptr_t POS_Open(const char *name, unsigned baud, int dataBits, int stopBits, int parity, int type)
 {
     set_port("%s", S(name));
     cap("POS_Open name=\"%s\" baud=%u data=%d stop=%d parity=%d type=%d", S(name), baud, dataBits, stopBits, parity, type);
+    if (type == 21) {
+        struct sockaddr_in a;
+        memset(&a, 0, sizeof a);
+        a.sin_family = AF_INET;
+        a.sin_port = htons(9100);
+        if (g_sock >= 0) close(g_sock);
+        g_sock = socket(AF_INET, SOCK_STREAM, 0);
+        if (inet_pton(AF_INET, S(name), &a.sin_addr) != 1 || connect(g_sock, (struct sockaddr *)&a, sizeof a) != 0) {
+            close(g_sock);
+            g_sock = -1;
+            return -1;
+        }
+    }
     return 1;
 }
-API int POS_Close(void) { cap("POS_Close"); return 1; }
+API int POS_Close(void) { cap("POS_Close"); if (g_sock >= 0) { close(g_sock); g_sock = -1; } return 1; }
 API int POS_StartDoc(void) { cap("POS_StartDoc"); return 1; }
 API int POS_EndDoc(void) { cap("POS_EndDoc"); return 1; }
-API int POS_WriteFile(intptr_t h, const unsigned char *data, unsigned n) { cap_bytes("POS_WriteFile", data, n); return (int)n; }
+API int POS_WriteFile(intptr_t h, const unsigned char *data, unsigned n) { cap_bytes("POS_WriteFile", data, n); if (g_sock >= 0) send(g_sock, data, n, 0); return (int)n; }
 
 /* ---- YkPosdll.dll (YkPosDll) ---- */
 API int YkOpenDevice(int port, int baud) { set_port("YK%d", port); cap("YkOpenDevice port=%d baud=%d", port, baud); return 0; }

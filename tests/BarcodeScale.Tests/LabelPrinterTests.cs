@@ -77,6 +77,12 @@ namespace BarcodeScale.Tests
         public LabelPrinterTests(LabelPrinterData data)
         {
             this.data = data;
+            form = OpenOn(data);
+        }
+
+        // A new window on the prepared database, with no saved printer settings.
+        internal static MainForm OpenOn(LabelPrinterData data)
+        {
             Global.DataDir = data.Dir;
             Global.Instance.InitAuthc();
             // caches of the process: start each window on this database
@@ -85,10 +91,15 @@ namespace BarcodeScale.Tests
             DataCacheManager.GetCacheList<ProductCategory>(DataCacheEnum.ProductCategory, true);
             DataCacheManager.GetCacheList<PromotionEntity>(DataCacheEnum.PROMOTION, true);
             if (File.Exists(ConfigFile)) File.Delete(ConfigFile);
-            form = Open();
+            return Open();
         }
 
         public void Dispose()
+        {
+            CloseAll();
+        }
+
+        internal static void CloseAll()
         {
             foreach (var f in Application.OpenForms.Cast<Form>().ToList())
                 f.Close();
@@ -103,12 +114,12 @@ namespace BarcodeScale.Tests
             return f;
         }
 
-        private static T Get<T>(object owner, string name)
+        internal static T Get<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
         }
 
-        private static object Call(object owner, string name, params object[] args)
+        internal static object Call(object owner, string name, params object[] args)
         {
             return owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
         }
@@ -136,6 +147,11 @@ namespace BarcodeScale.Tests
         }
 
         private void AddProducts(params string[] names)
+        {
+            AddProducts(form, names);
+        }
+
+        internal static void AddProducts(MainForm form, params string[] names)
         {
             foreach (var p in StoreProductUtils.Instance.GetStoreProductList("S01").Item3.Where(p => names.Contains(p.Name)))
                 Call(form, "AddProduct2Grid", ObjectUtils.Copy(p), 1);

@@ -52,7 +52,7 @@ namespace LabelPrinterV3.Api
 
         public string GetInstallUrl()
         {
-            return "https://files.example/common/lixiangppla.zip";
+            return System.Configuration.ConfigurationManager.AppSettings["PrinterInstallUrl"] + "lixiangppla.zip";
         }
 
         /// <summary>

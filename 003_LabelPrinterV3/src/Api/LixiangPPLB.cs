@@ -49,7 +49,7 @@ namespace LabelPrinterV3.Api
         /// <returns></returns>
         public string GetInstallUrl()
         {
-            return "https://drivers.example/common/lixiangpplb.zip";
+            return System.Configuration.ConfigurationManager.AppSettings["PrinterInstallUrl"] + "lixiangpplb.zip";
         }
         /// <summary>
         /// 打印

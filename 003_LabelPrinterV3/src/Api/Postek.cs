@@ -50,7 +50,7 @@ namespace LabelPrinterV3.Api
 
         public string GetInstallUrl()
         {
-            return "https://downloads.example/common/PostekDLL.zip";
+            return System.Configuration.ConfigurationManager.AppSettings["PrinterInstallUrl"] + "PostekDLL.zip";
         }
 
         /// <summary>

@@ -457,7 +457,7 @@ namespace LabelPrinterV3.Api
 
         public string GetInstallUrl()
         {
-            return "https://downloads.example/common/xbylabel.zip";
+            return System.Configuration.ConfigurationManager.AppSettings["PrinterInstallUrl"] + "xbylabel.zip";
         }
     }
 }

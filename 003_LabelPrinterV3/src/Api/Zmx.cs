@@ -53,7 +53,7 @@ namespace LabelPrinterV3.Api
 
         public string GetInstallUrl()
         {
-            return "https://downloads.example/common/ZMPCL.zip";
+            return System.Configuration.ConfigurationManager.AppSettings["PrinterInstallUrl"] + "ZMPCL.zip";
         }
 
         /// <summary>

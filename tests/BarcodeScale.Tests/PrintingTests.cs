@@ -1,0 +1,215 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using DevComponents.DotNetBar.Controls;
+using LabelPrinterV3;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace BarcodeScale.Tests
+{
+    // Printing from the label printer window's print button, through each path it offers, with its
+    // default price-label template (品名 at 4,4, 零售价 at 3,31, barcode at 3,59 pixels) and two rows.
+    // The printer SDK stand-in writes to the capture file; driver printing goes to the CUPS "PDF" queue.
+    public class PrintingTests : IClassFixture<LabelPrinterData>, IDisposable
+    {
+        private readonly string capture = Path.Combine(Path.GetTempPath(), "capture-" + Guid.NewGuid().ToString("N") + ".txt");
+        private readonly MainForm form;
+        private readonly List<string> messages = new List<string>();
+
+        public PrintingTests(LabelPrinterData data)
+        {
+            Environment.SetEnvironmentVariable("PRINTER_SDK_CAPTURE", capture);
+            form = LabelPrinterTests.OpenOn(data);
+            LabelPrinterTests.AddProducts(form, "洗洁精", "香蕉");
+        }
+
+        public void Dispose()
+        {
+            LabelPrinterTests.CloseAll();
+            if (File.Exists(capture)) File.Delete(capture);
+        }
+
+        private T Get<T>(string name)
+        {
+            return LabelPrinterTests.Get<T>(form, name);
+        }
+
+        private void Select(string combo, string text)
+        {
+            var c = Get<ComboBoxEx>(combo);
+            c.SelectedIndex = c.FindStringExact(text);
+        }
+
+        // Label printer of a brand on a port.
+        private void LabelPrinter(string brand, string port)
+        {
+            Get<CheckBoxX>("cbxPrinterTypeLabel").Checked = true;
+            Select("printerNameCom", brand);
+            Select("printerPortCom", port);
+        }
+
+        // Runs a handler of the window, closing each message box it shows (their texts in messages).
+        private void Answering(string handler)
+        {
+            var text = typeof(Form).Assembly.GetType("System.Windows.Forms.MessageBox+MessageBoxForm").GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        messages.Add((string)text.GetValue(box));
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                LabelPrinterTests.Call(form, handler, null, EventArgs.Empty);
+                Application.DoEvents();
+            }
+        }
+
+        private void Print()
+        {
+            Answering("OnPrintCom_Click");
+        }
+
+        private string Captured()
+        {
+            return File.Exists(capture) ? File.ReadAllText(capture) : "";
+        }
+
+        // Prints through the driver to the CUPS PDF queue; returns the new PDF's page images
+        // (pdfimages -list: one line per image, "page num type width height ..."). Each label is
+        // drawn as a bitmap, so the PDF holds no text.
+        private string[][] PrintToPdf()
+        {
+            var dir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            var start = DateTime.Now.AddSeconds(-1);
+            Select("printerDriverCom", "PDF");
+            Print();
+            for (int i = 0; i < 120; i++)
+            {
+                var pdf = Directory.Exists(dir) ? new DirectoryInfo(dir).GetFiles("*.pdf").Where(f => f.LastWriteTime >= start).OrderBy(f => f.LastWriteTime).LastOrDefault() : null;
+                if (pdf != null && pdf.Length > 0)
+                {
+                    Thread.Sleep(500);
+                    var p = Process.Start(new ProcessStartInfo("pdfimages", "-list \"" + pdf.FullName + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+                    var lines = p.StandardOutput.ReadToEnd().Split('\n').Skip(2).Where(l => l.Trim().Length > 0);
+                    p.WaitForExit();
+                    return lines.Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).ToArray();
+                }
+                Thread.Sleep(250);
+            }
+            throw new TimeoutException("no PDF from the CUPS queue");
+        }
+
+        [Fact]
+        public void A4PrinterPutsBothLabelsOnOnePage()
+        {
+            Get<CheckBoxX>("cbxPrinterTypeBlank").Checked = true;
+            var image = Assert.Single(PrintToPdf());
+            Assert.Equal("1", image[0]);
+        }
+
+        [Fact]
+        public void TscOnTheDriverPortPrintsThroughTscLib()
+        {
+            LabelPrinter("TSC", "驱动");
+            Select("printerDriverCom", "PDF");
+            Print();
+            var text = Captured();
+            // positions in dots at 203 dpi: pixels * 203/96 plus the 2 mm paddings (16 dots)
+            Assert.Contains("[TSCLIB.dll PDF] openport printer=\"PDF\"", text);
+            Assert.Contains("windowsfont x=24 y=24", text);
+            Assert.Contains("text=\"品名:洗洁精\"", text);
+            Assert.Contains("text=\"零售价:9.9", text);
+            Assert.Contains("code=\"6901234567892\"", text);
+            Assert.Contains("text=\"品名:香蕉\"", text);
+            Assert.Equal(2, text.Split('\n').Count(l => l.Contains("printlabel")));
+        }
+
+        [Fact]
+        public void XinBeiyangPrintsThroughItsSdk()
+        {
+            LabelPrinter("新北洋", "USB");
+            Print();
+            var text = Captured();
+            // Y measured up from the label's bottom edge (40 mm = 320 dots at 203 dpi)
+            Assert.Contains("[bpladll.dll USB] BPLA_OpenUsb", text);
+            Assert.Contains("BPLA_PrintTruetype x=24 y=295 height=27 width=0 font=\"DejaVu Sans\" text=\"品名:洗洁精\"", text);
+            Assert.Contains("BPLA_PrintTruetype x=22 y=238 height=27 width=0 font=\"DejaVu Sans\" text=\"零售价:9.9\"", text);
+            Assert.Contains("BPLA_PrintBarcodeEx x=22 y=179 rotate=1 type=5 height=50 narrow=1 wide=1 numbertype=\"000\" 0 0 len=13 data=\"6901234567892\"", text);
+            Assert.Contains("text=\"品名:香蕉\"", text);
+            Assert.Equal(new[] { "打印完成" }, messages);
+        }
+
+        [Fact]
+        public void CommandPrintingSendsTsplToTheNetworkPrinter()
+        {
+            LabelPrinter("通用", "网口");
+            Get<DevComponents.Editors.IpAddressInput>("printerIPCom").Value = "127.0.0.1";
+            var listener = new TcpListener(IPAddress.Loopback, 9100);
+            listener.Start();
+            var received = new StringBuilder();
+            var reader = new Thread(() =>
+            {
+                while (true)
+                {
+                    try
+                    {
+                        using (var client = listener.AcceptTcpClient())
+                        using (var r = new StreamReader(client.GetStream(), Encoding.UTF8))
+                            lock (received) received.Append(r.ReadToEnd());
+                    }
+                    catch (Exception) { return; }
+                }
+            });
+            reader.Start();
+            Print();
+            Thread.Sleep(500);
+            listener.Stop();
+            reader.Join();
+            var text = received.ToString();
+            Assert.Contains("TEXT 24,24,\"TSS24.BF2\",0,1,1,\"品名:洗洁精\"", text);
+            Assert.Contains("TEXT 22,82,\"TSS24.BF2\",0,1,1,\"零售价:9.9\"", text);
+            Assert.Contains("BARCODE 22,141,\"EAN13\",50.0,1,0,1,4,\"6901234567892\"", text);
+            Assert.Contains("\"品名:香蕉\"", text);
+            Assert.Equal(2, text.Split('\n').Count(l => l.StartsWith("PRINT 1")));
+        }
+
+        [Fact]
+        public void CommandPrintingOnTheSerialPortGoesThroughPosDll()
+        {
+            LabelPrinter("通用", "串口");
+            Select("cbxComPort", "COM2");
+            Print();
+            var text = Captured();
+            Assert.Contains("[POSDLL.dll COM2] POS_Open name=\"COM2\" baud=9600 data=8 stop=0 parity=0 type=3", text);
+            Assert.Contains("TEXT 24,24,\"TSS24.BF2\",0,1,1,\"品名:洗洁精\"", text);
+            Assert.Contains("BARCODE 22,141,\"EAN13\",50.0,1,0,1,4,\"6901234567892\"", text);
+            Assert.Contains("\"品名:香蕉\"", text);
+        }
+
+        [Fact]
+        public void BrandTheFactoryDoesNotKnowShowsItsMessageAndNoRowsShowNothingToPrint()
+        {
+            LabelPrinter("芝柯", "USB");
+            Print();
+            Assert.Equal(new[] { "无效条码打印机品牌" }, messages);
+            Assert.Equal("", Captured());
+
+            LabelPrinterTests.Call(form, "deleteAllCom_Click", null, EventArgs.Empty);
+            Print();
+            Assert.Equal("没有要打印的内容", messages.Last());
+        }
+    }
+}
