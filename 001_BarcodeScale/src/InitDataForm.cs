@@ -65,13 +65,13 @@ namespace BarcodeScale
                         {
                             LOGGER.Info(String.Format("工号<{0}>正在执行清除数据操作,再次弹框确认操作通过，执行清除数据操作。", Global.Instance.Worker.No));
 
-                            String dbfilepath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "assistant_data\\estore.s3db");
-                            String backBackDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "assistant_data\\backup");
+                            String dbfilepath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "assistant_data/estore.s3db");
+                            String backBackDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "assistant_data/backup");
                             if (!Directory.Exists(backBackDir))
                             {
                                 Directory.CreateDirectory(backBackDir);
                             }
-                            String bakdbfilepath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, String.Format("assistant_data\\backup\\estore_init_{0}.s3db", DateTime.Now.ToString("yyyyMMddHHmmss")));
+                            String bakdbfilepath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, String.Format("assistant_data/backup/estore_init_{0}.s3db", DateTime.Now.ToString("yyyyMMddHHmmss")));
                             File.Copy(dbfilepath, bakdbfilepath, true);
                             LOGGER.Info(string.Format("清除数据前的数据库备份完成，耗时<{0}>", sw.ElapsedMilliseconds));
                             sw.Restart();

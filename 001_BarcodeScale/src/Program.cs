@@ -91,6 +91,8 @@ namespace BarcodeScale
             {
                 Application.Run(new DefaultTemplate());
             }
+            // InitDataForm asks for a restart after clearing data or switching tenant.
+            if (Global.Instance.Restart) Application.Restart();
         }
 
         /// <summary>
