@@ -562,7 +562,7 @@ namespace LabelPrinterV3
             }
             finally
             {
-                e.Graphics.Dispose();
+                // e.Graphics belongs to the print controller: Mono keeps one for the whole job and ends each page on it
             }
         }
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -9,8 +10,11 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using CloudApi;
+using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using LabelPrinterV3;
+using LabelPrinterV3.Utils;
 using Xunit;
 using Timer = System.Windows.Forms.Timer;
 
@@ -22,11 +26,13 @@ namespace BarcodeScale.Tests
     public class PrintingTests : IClassFixture<LabelPrinterData>, IDisposable
     {
         private readonly string capture = Path.Combine(Path.GetTempPath(), "capture-" + Guid.NewGuid().ToString("N") + ".txt");
+        private readonly LabelPrinterData data;
         private readonly MainForm form;
         private readonly List<string> messages = new List<string>();
 
         public PrintingTests(LabelPrinterData data)
         {
+            this.data = data;
             Environment.SetEnvironmentVariable("PRINTER_SDK_CAPTURE", capture);
             form = LabelPrinterTests.OpenOn(data);
             LabelPrinterTests.AddProducts(form, "洗洁精", "香蕉");
@@ -57,8 +63,9 @@ namespace BarcodeScale.Tests
             Select("printerPortCom", port);
         }
 
-        // Runs a handler of the window, closing each message box it shows (their texts in messages).
-        private void Answering(string handler)
+        // Runs a handler of the window, closing each message box it shows (their texts in messages),
+        // and goes on running the window until done (at most 10 s).
+        private void Answering(string handler, Func<bool> done = null)
         {
             var text = typeof(Form).Assembly.GetType("System.Windows.Forms.MessageBox+MessageBoxForm").GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             using (var timer = new Timer { Interval = 100 })
@@ -74,6 +81,11 @@ namespace BarcodeScale.Tests
                 timer.Start();
                 LabelPrinterTests.Call(form, handler, null, EventArgs.Empty);
                 Application.DoEvents();
+                for (int i = 0; i < 100 && done != null && !done(); i++)
+                {
+                    Thread.Sleep(100);
+                    Application.DoEvents();
+                }
             }
         }
 
@@ -118,6 +130,14 @@ namespace BarcodeScale.Tests
             Get<CheckBoxX>("cbxPrinterTypeBlank").Checked = true;
             var image = Assert.Single(PrintToPdf());
             Assert.Equal("1", image[0]);
+        }
+
+        [Fact]
+        public void DriverLabelPrinterPrintsOneLabelPerPage()
+        {
+            Get<CheckBoxX>("cbxPrinterTypeDriver").Checked = true;
+            var images = PrintToPdf();
+            Assert.Equal(new[] { "1", "2" }, images.Select(i => i[0]));
         }
 
         [Fact]
@@ -197,6 +217,48 @@ namespace BarcodeScale.Tests
             Assert.Contains("TEXT 24,24,\"TSS24.BF2\",0,1,1,\"品名:洗洁精\"", text);
             Assert.Contains("BARCODE 22,141,\"EAN13\",50.0,1,0,1,4,\"6901234567892\"", text);
             Assert.Contains("\"品名:香蕉\"", text);
+        }
+
+        [Fact]
+        public void InstallDownloadsTheBrandsComponentsFromTheCloud()
+        {
+            var dir = AppDomain.CurrentDomain.BaseDirectory;
+            var files = new[] { "bpladll.dll", "ByUSBInt.dll", "LabelUSBPrintDll.dll" };
+            // the cloud serves the components from another folder; the program's folder lacks them
+            var server = LabelPrinterTests.Get<CloudServer>(data, "server");
+            server.FilesDir = Path.Combine(Path.GetTempPath(), "served-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(server.FilesDir);
+            foreach (var f in files) File.Move(Path.Combine(dir, f), Path.Combine(server.FilesDir, f));
+            // the program's setting (its App.config) pointed at this server, in the configuration
+            // Mono has loaded (it reads no change of the file while running)
+            Assert.Null(ConfigurationManager.AppSettings["PrinterInstallUrl"]);
+            var system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var settings = ((Configuration)system.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system)).AppSettings.Settings;
+            settings.Add("PrinterInstallUrl", server.Url + "download/");
+            // a click comes from the window's message loop, whose context gets the download's events
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            try
+            {
+                LabelPrinter("新北洋", "USB");
+                var install = Get<ButtonX>("btnInstall");
+                var shown = typeof(Control).GetField("is_visible", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.True((bool)shown.GetValue(install));
+
+                Answering("OnBtnInstallClick", () => !(bool)shown.GetValue(install));
+                Assert.Equal(new[] { "安装成功" }, messages);
+                Assert.False((bool)shown.GetValue(install));
+                Assert.All(files, f => Assert.Equal(File.ReadAllBytes(Path.Combine(server.FilesDir, f)), File.ReadAllBytes(Path.Combine(dir, f))));
+                Assert.True(BarcodePrinterUtils.CheckInstall(PrinterBrandEnum.新北洋).Item1);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+                foreach (var f in files.Where(f => !File.Exists(Path.Combine(dir, f)))) File.Copy(Path.Combine(server.FilesDir, f), Path.Combine(dir, f));
+                Directory.Delete(server.FilesDir, true);
+                server.FilesDir = dir;
+                settings.Remove("PrinterInstallUrl");
+            }
         }
 
         [Fact]
