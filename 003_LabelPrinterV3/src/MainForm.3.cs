@@ -566,7 +566,7 @@ namespace LabelPrinterV3
             printerObject.PageWidth = 80;
             printerObject.Dpi = Convert.ToInt32(printerDpiCom.SelectedValue);
             printerObject.Density = Convert.ToInt32(densityCom.Value);
-            // Only index 0 means continuous paper; every other index means gap paper.
+            // Only index 0 means the black mark sensor; every other index means the gap sensor.
             printerObject.Sensor = (printerSenseCom.SelectedIndex == 0) ? PrinterSensorTypeEnum.黑标感测器 : PrinterSensorTypeEnum.垂直间距感测器;
             printerObject.BlackLineHeight = Convert.ToInt32(blackHCom.Value);
             printerObject.BlackAttachLength = Convert.ToInt32(blackGoPageLengthCom.Value);

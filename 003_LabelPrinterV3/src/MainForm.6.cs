@@ -38,7 +38,7 @@ namespace LabelPrinterV3 {
             try {
                 var printerDpi = printer.Dpi;
 
-                // PaperSize is in hundredths of an inch; a width of 400 gives 10.16 here.
+                // PaperSize is in hundredths of an inch; a width of 400 gives 101.6 (mm) here.
                 var paperWidth = document.DefaultPageSettings.PaperSize.Width * (decimal) 25.4 / 100;
                 var paperHeight = document.DefaultPageSettings.PaperSize.Height * (decimal) 25.4 / 100;
                 var templateDesignRowGap = template.Control.LabelRowLength;
