@@ -21,17 +21,10 @@ namespace EPOS.Entity
         public string No { get; set; }
         public string BarCode { get; set; }
         public string SubNo { get; set; }
-        public string OtherNo { get; set; }
         public string Name { get; set; }
         public string English { get; set; }
-        public string Rem { get; set; }
         public string ShortName { get; set; }
-        public string UnitId { get; set; }
         public string BrandId { get; set; }
-        public int StorageType { get; set; }
-        public string StorageAddress { get; set; }
-        public int PurchaseControl { get; set; }
-        public int PurchaserCycle { get; set; }
         /// <summary>
         /// 保质期(天)
         /// </summary>
@@ -41,13 +34,10 @@ namespace EPOS.Entity
         /// 商品状态(3、4不可销售)
         /// </summary>
         public int Status { get; set; }
-        public int SpNum { get; set; }
-        public int QuickInventoryFlag { get; set; }
         /// <summary>
         /// 收银端可售(1)
         /// </summary>
         public int PosSellFlag { get; set; }
-        public int BatchStockFlag { get; set; }
         /// <summary>
         /// 称重商品(1)
         /// </summary>
@@ -56,36 +46,18 @@ namespace EPOS.Entity
         /// 称重方式(1计重)
         /// </summary>
         public int WeightWay { get; set; }
-        public string SteelyardCode { get; set; }
-        public int LabelPrintFlag { get; set; }
-        public int PromotionFlag { get; set; }
-        public int ReturnType { get; set; }
-        public decimal ReturnRate { get; set; }
-        public decimal PointValue { get; set; }
-        public string Introduction { get; set; }
-        public decimal PurchaseTax { get; set; }
-        public decimal SaleTax { get; set; }
-        public decimal LyRate { get; set; }
         public string AllCode { get; set; }
         public int DeleteFlag { get; set; }
-        public int AllowEditSup { get; set; }
-        public string Ext1 { get; set; }
-        public string Ext2 { get; set; }
-        public string Ext3 { get; set; }
         public string CreateUser { get; set; }
         /// <summary>
         /// 创建时间 yyyy-MM-dd HH:mm:ss
         /// </summary>
         public string CreateDate { get; set; }
-        public string ModifyUser { get; set; }
         public string ModifyDate { get; set; }
         /// <summary>
         /// 服装档案标识
         /// </summary>
         public ColorSizeFlag ColorSizeFlag { get; set; }
-        public int SpecNoRule { get; set; }
-        public string ColorIds { get; set; }
-        public string SizeIds { get; set; }
         /// <summary>
         /// 扩展信息(JSON，见ProductExtendInfo)
         /// </summary>

@@ -23,7 +23,5 @@ namespace EPOS.Entity
         /// 类别下的商品数
         /// </summary>
         public int Products { get; set; }
-        public int OrderNo { get; set; }
-        public bool Visiable { get; set; }
     }
 }

@@ -14,13 +14,9 @@ namespace EPOS.Entity
         public string SpecId { get; set; }
         public string SpecName { get; set; }
         public string SpecCode { get; set; }
-        public int IsDefault { get; set; }
-        public decimal PurchaseSpec { get; set; }
         #endregion
 
         #region 名称
-        public string CategoryName { get; set; }
-        public string CategoryNo { get; set; }
         public string UnitName { get; set; }
         public string BrandName { get; set; }
         public string SupplierName { get; set; }

@@ -12,7 +12,6 @@ namespace EPOS.Entity
         public string Id { get; set; }
         public string TenantId { get; set; }
         public string StoreId { get; set; }
-        public string ProductId { get; set; }
         public string SpecId { get; set; }
         public int Status { get; set; }
         public string SupplierId { get; set; }
