@@ -1,58 +1,38 @@
 using System;
 using System.Drawing;
-using System.IO;
-using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using BarcodeScale.Component;
 using EPOS.Common;
 using EPOS.Common.Utils;
 using EPOS.Component;
 using Xunit;
+using static BarcodeScale.Tests.TestEnvironment;
 
 namespace BarcodeScale.Tests
 {
     // 001's windows on the EPOS base forms and controls, shown under Xvfb.
     public class BaseFormsTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "forms-" + Guid.NewGuid().ToString("N"));
+        private readonly string dir = TempDir("forms");
 
         public BaseFormsTests()
         {
-            Global.DataDir = dir;
-            InitData.InitDataBase();
+            NewDatabase(dir);
             Global.Instance.InitAuthc();
         }
 
         public void Dispose()
         {
-            foreach (var form in Application.OpenForms.Cast<Form>().ToList())
-                form.Close();
-            Global.DataDir = "assistant_data";
-            if (Directory.Exists(dir)) Directory.Delete(dir, true);
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static void Call(object target, string method, params object[] args)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+            CloseOpenForms();
+            LeaveDataDir(dir);
         }
 
         // Taps the key in column col, row row of the 4x4 pad laid out on the control's size.
         private static void Tap(LoginKeyboardControl pad, int col, int row)
         {
             var p = new Point(6 + col * (pad.ClientSize.Width - 6) / 4 + 20, 6 + row * (pad.ClientSize.Height - 6) / 4 + 20);
-            Call(pad, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
-            Call(pad, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
-        }
-
-        private static bool ToastShown(string msg)
-        {
-            return Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.Controls.Count == 1 && f.Controls[0].Text == msg);
+            Raise(pad, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+            Raise(pad, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
         }
 
         private static Form Host(Control control)
@@ -83,7 +63,7 @@ namespace BarcodeScale.Tests
 
                 object closedBy = null;
                 box.CloseClick += (s, e) => closedBy = s;
-                Call(Field<Control>(box, "lblClose"), "OnClick", EventArgs.Empty);
+                Click(Field<Control>(box, "lblClose"));
                 Assert.Same(box, closedBy);
             }
         }
@@ -127,7 +107,7 @@ namespace BarcodeScale.Tests
             {
                 var code = Field<NumericTextBox>(regist, "txtAuthCode");
                 code.Text = "123";
-                Call(code, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                Raise(code, "OnKeyDown", new KeyEventArgs(Keys.Enter));
                 // Three characters are too short a code, so it is asked for again.
                 Assert.True(ToastShown("请输入产品激活码..."));
                 Assert.Equal("确定", Field<Control>(regist, "btnRegist").Text);
@@ -142,7 +122,7 @@ namespace BarcodeScale.Tests
             Func<NumericTextBox, char, bool> accepts = (box, c) =>
             {
                 var e = new KeyPressEventArgs(c);
-                Call(box, "OnKeyPress", e);
+                Raise(box, "OnKeyPress", e);
                 return !e.Handled;
             };
             Assert.True(accepts(pwd, '7'));
@@ -173,14 +153,14 @@ namespace BarcodeScale.Tests
             form.Show();
             Application.DoEvents();
             Field<NumericTextBox>(form, "txtPwd").Text = "20200531";
-            Call(Field<TouchButtonX>(form, "btnRegist"), "OnClick", EventArgs.Empty);
+            Click(Field<TouchButtonX>(form, "btnRegist"));
             Assert.True(ToastShown("密码错误"));
             Assert.True(form.Visible);
 
             var close = Field<TouchButtonX>(form, "touchButtonX1");
             string key = null;
             close.TouchClick += (s, e) => key = e.Value;
-            Call(close, "OnClick", EventArgs.Empty);
+            Click(close);
             Assert.Equal("accept", key);
             Assert.True(form.IsDisposed);
         }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using BarcodeScale.Core.Job;
 using BarcodeScale.Core.Utils;
 using CloudApi;
@@ -15,13 +13,14 @@ using EPOS.Entity;
 using FluentScheduler;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static BarcodeScale.Tests.TestEnvironment;
 
 namespace BarcodeScale.Tests
 {
     // The EPOS cloud client against the cloud stand-in, started here on a free port.
     public class CloudClientTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "cloud-" + Guid.NewGuid().ToString("N"));
+        private readonly string dir = TempDir("cloud");
         private readonly CloudServer server;
 
         public CloudClientTests()
@@ -38,20 +37,13 @@ namespace BarcodeScale.Tests
             var file = Path.Combine(dir, "data.json");
             File.WriteAllText(file, new JObject { { "apis", new JObject { { "inventory.goods.lists", goods } } } }.ToString());
 
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            server = new CloudServer(port, file);
-            server.Start();
-            OpenApiUtils.ServerUrl = string.Format("http://127.0.0.1:{0}/openapi", port);
+            server = StartCloud(file);
         }
 
         public void Dispose()
         {
             server.Stop();
-            Global.DataDir = "assistant_data";
-            Directory.Delete(dir, true);
+            LeaveDataDir(dir);
         }
 
         [Fact]
@@ -100,13 +92,8 @@ namespace BarcodeScale.Tests
         // The rows a granted registration leaves: the store the goods belong to.
         private void Registered()
         {
-            Global.DataDir = dir;
-            InitData.InitDataBase();
-            using (var db = Global.Instance.OpenDataBase)
-            {
-                db.Insert(new Authc { Id = "1", TenantId = "T1", StoreId = "S1", PosNo = "01" });
-            }
-            Global.Instance.InitAuthc();
+            NewDatabase(dir);
+            TestEnvironment.Registered(new Authc { Id = "1", TenantId = "T1", StoreId = "S1", PosNo = "01" });
         }
 
         [Fact]

@@ -11,28 +11,24 @@ using EPOS.Entity;
 using NLog;
 using NLog.Targets;
 using Xunit;
-
-// The tests share Global's static data folder, so test classes run one after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+using static BarcodeScale.Tests.TestEnvironment;
 
 namespace BarcodeScale.Tests
 {
     // The local data layer and 002's jobs, each on a new data folder.
     public class DataLayerTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "data-" + Guid.NewGuid().ToString("N"));
+        private readonly string dir = TempDir("data");
 
         public DataLayerTests()
         {
-            Global.DataDir = dir;
-            InitData.InitDataBase();
+            NewDatabase(dir);
             Global.Instance.InitAuthc();
         }
 
         public void Dispose()
         {
-            Global.DataDir = "assistant_data";
-            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            LeaveDataDir(dir);
         }
 
         private static void Exec(params string[] sqls)
@@ -40,14 +36,6 @@ namespace BarcodeScale.Tests
             using (var db = Global.Instance.OpenDataBase)
             {
                 foreach (var sql in sqls) db.Execute(sql);
-            }
-        }
-
-        private static T Scalar<T>(string sql)
-        {
-            using (var db = Global.Instance.OpenDataBase)
-            {
-                return db.ExecuteScalar<T>(sql);
             }
         }
 

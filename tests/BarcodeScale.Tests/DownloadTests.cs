@@ -1,17 +1,12 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using CloudApi;
 using EPOS.Common;
-using EPOS.Common.Utils;
-using EPOS.Component;
-using EPOS.Entity;
 using LabelPrinterV3;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static BarcodeScale.Tests.TestEnvironment;
 
 namespace BarcodeScale.Tests
 {
@@ -19,22 +14,15 @@ namespace BarcodeScale.Tests
     // database: the stand-in's sample data plus 4100 more products, so products come in 3 pages of 2000.
     public class DownloadTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "download-" + Guid.NewGuid().ToString("N"));
+        private readonly string dir = TempDir("download");
         private readonly JObject data;
         private CloudServer server;
 
         public DownloadTests()
         {
-            Global.DataDir = dir;
-            InitData.InitDataBase();
-            using (var db = Global.Instance.OpenDataBase)
-            {
-                db.Insert(new Authc { Id = "1", TenantId = "T001", StoreId = "S01", StoreNo = "0000" });
-            }
-            Global.Instance.InitAuthc();
-            Global.Instance.InstallStoreInfo();
+            RegisteredToSampleStore(dir);
 
-            data = JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample-data.json")));
+            data = JObject.Parse(File.ReadAllText(SampleData));
             var products = (JArray)data["apis"]["product.lists"];
             for (int i = 1; i <= 4100; i++)
             {
@@ -45,8 +33,7 @@ namespace BarcodeScale.Tests
         public void Dispose()
         {
             if (server != null) server.Stop();
-            Global.DataDir = "assistant_data";
-            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            LeaveDataDir(dir);
         }
 
         private void StartCloud()
@@ -54,60 +41,7 @@ namespace BarcodeScale.Tests
             if (server != null) server.Stop();
             var file = Path.Combine(dir, "cloud.json");
             File.WriteAllText(file, data.ToString());
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            server = new CloudServer(port, file);
-            server.Start();
-            OpenApiUtils.ServerUrl = string.Format("http://127.0.0.1:{0}/openapi", port);
-        }
-
-        private static T Scalar<T>(string sql)
-        {
-            using (var db = Global.Instance.OpenDataBase)
-            {
-                return db.ExecuteScalar<T>(sql);
-            }
-        }
-
-        // Shows the window, answers 取消 to any dialog (counted in dialogs), and returns when it closes.
-        private static int dialogs;
-
-        private static void Show(Form form)
-        {
-            dialogs = 0;
-            using (var timer = new Timer { Interval = 200 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (var dialog in Application.OpenForms.OfType<DialogForm>().ToList())
-                    {
-                        dialogs++;
-                        dialog.DialogResult = DialogResult.Cancel;
-                    }
-                };
-                timer.Start();
-                Application.Run(form);
-            }
-        }
-
-        // A full download through the control on a plain host window; returns the result and the log.
-        private static Tuple<bool, string> FullDownload()
-        {
-            bool result = false;
-            string log = null;
-            var form = new Form();
-            var control = new DownloadControl();
-            form.Controls.Add(control);
-            form.Shown += (s, e) => control.TimerStartDownload(true);
-            control.Download += (s, e) =>
-            {
-                result = e.Result;
-                form.BeginInvoke(new Action(() => { log = control.Controls["txtInfo"].Text; form.Close(); }));
-            };
-            Show(form);
-            return Tuple.Create(result, log);
+            server = TestEnvironment.StartCloud(file);
         }
 
         [Fact]
@@ -115,7 +49,7 @@ namespace BarcodeScale.Tests
         {
             StartCloud();
 
-            var result = FullDownload();
+            var result = FullDownload(out _);
 
             Assert.True(result.Item1, result.Item2);
             Assert.Equal(4104L, Scalar<long>("select count(*) from pos_product"));
@@ -133,7 +67,7 @@ namespace BarcodeScale.Tests
         public void IncrementalDownloadTakesOnlyChangedTypes()
         {
             StartCloud();
-            Assert.True(FullDownload().Item1);
+            Assert.True(FullDownload(out _).Item1);
             using (var db = Global.Instance.OpenDataBase)
             {
                 db.Execute("delete from pos_product where id = 'P01'");
@@ -142,7 +76,7 @@ namespace BarcodeScale.Tests
             // Same versions: nothing is fetched, so the deleted product stays away.
             using (var form = new DownloadForm())
             {
-                Show(form);
+                RunCancellingDialogs(form);
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }
             Assert.Equal(0L, Scalar<long>("select count(*) from pos_product where id = 'P01'"));
@@ -153,7 +87,7 @@ namespace BarcodeScale.Tests
             StartCloud();
             using (var form = new DownloadForm())
             {
-                Show(form);
+                RunCancellingDialogs(form);
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }
             Assert.Equal("果园鲜", Scalar<string>("select name from pos_product_brand where id = 'B01'"));
@@ -168,7 +102,7 @@ namespace BarcodeScale.Tests
             ((JObject)data["apis"]).Remove("product.unit.lists");
             StartCloud();
 
-            var result = FullDownload();
+            var result = FullDownload(out var dialogs);
 
             Assert.False(result.Item1);
             Assert.Equal(1, dialogs);

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using CloudApi;
@@ -16,6 +14,7 @@ using EPOS.Entity.Cache;
 using LabelPrinterV3;
 using LabelPrinterV3.Utils;
 using Xunit;
+using static BarcodeScale.Tests.TestEnvironment;
 
 namespace BarcodeScale.Tests
 {
@@ -23,34 +22,14 @@ namespace BarcodeScale.Tests
     // sample data, done once), plus a second spec sharing 纸巾's barcode and 洗洁精 created today.
     public class LabelPrinterData : IDisposable
     {
-        public readonly string Dir = Path.Combine(Path.GetTempPath(), "label-" + Guid.NewGuid().ToString("N"));
+        public readonly string Dir = TempDir("label");
         private readonly CloudServer server;
 
         public LabelPrinterData()
         {
-            Global.DataDir = Dir;
-            InitData.InitDataBase();
-            using (var db = Global.Instance.OpenDataBase)
-            {
-                db.Insert(new Authc { Id = "1", TenantId = "T001", StoreId = "S01", StoreNo = "0000" });
-            }
-            Global.Instance.InitAuthc();
-            Global.Instance.InstallStoreInfo();
-
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            server = new CloudServer(port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample-data.json"));
-            server.Start();
-            OpenApiUtils.ServerUrl = string.Format("http://127.0.0.1:{0}/openapi", port);
-
-            var form = new Form();
-            var control = new DownloadControl();
-            form.Controls.Add(control);
-            form.Shown += (s, e) => control.TimerStartDownload(true);
-            control.Download += (s, e) => form.BeginInvoke(new Action(form.Close));
-            Application.Run(form);
+            RegisteredToSampleStore(Dir);
+            server = StartCloud(SampleData);
+            FullDownload(out _);
 
             SqliteUtils.Execute("insert into pos_product_spec (id, tenantId, productId, specification, deleteFlag) values ('SP04B', 'T001', 'P04', '20包', 0)");
             SqliteUtils.Execute("insert into pos_store_product (id, tenantId, storeId, productId, specId, status, salePrice, vipPrice) values ('SPR04B', 'T001', 'S01', 'P04', 'SP04B', 1, 28, 27)");
@@ -62,8 +41,7 @@ namespace BarcodeScale.Tests
         public void Dispose()
         {
             server.Stop();
-            Global.DataDir = "assistant_data";
-            if (Directory.Exists(Dir)) Directory.Delete(Dir, true);
+            LeaveDataDir(Dir);
         }
     }
 
@@ -101,8 +79,7 @@ namespace BarcodeScale.Tests
 
         internal static void CloseAll()
         {
-            foreach (var f in Application.OpenForms.Cast<Form>().ToList())
-                f.Close();
+            CloseOpenForms();
             if (File.Exists(ConfigFile)) File.Delete(ConfigFile);
         }
 
@@ -114,19 +91,9 @@ namespace BarcodeScale.Tests
             return f;
         }
 
-        internal static T Get<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
-        }
-
-        internal static object Call(object owner, string name, params object[] args)
-        {
-            return owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
-        }
-
         private GridPanel Grid
         {
-            get { return Get<SuperGridControl>(form, "gridProduct").PrimaryGrid; }
+            get { return Field<SuperGridControl>(form, "gridProduct").PrimaryGrid; }
         }
 
         // The filled rows as "name/salePrice/unit".
@@ -160,24 +127,24 @@ namespace BarcodeScale.Tests
         [Fact]
         public void StartUpBindsStoresAndRestoresSettingsAndLastTemplate()
         {
-            var stores = Get<ComboBoxEx>(form, "cbxStore");
+            var stores = Field<ComboBoxEx>(form, "cbxStore");
             Assert.Equal(2, stores.Items.Count);
             Assert.Equal("S01", stores.SelectedValue);
 
             // each printer setting change is saved at once; the last template is remembered
-            Get<ComboBoxEx>(form, "printerDpiCom").SelectedIndex = 1;
-            Get<CheckBoxX>(form, "cbxWeightJinPrice").Checked = true;
-            Get<Control>(form, "itemBarCodeCom").Location = new Point(33, 44);
+            Field<ComboBoxEx>(form, "printerDpiCom").SelectedIndex = 1;
+            Field<CheckBoxX>(form, "cbxWeightJinPrice").Checked = true;
+            Field<Control>(form, "itemBarCodeCom").Location = new Point(33, 44);
             var tem = Path.Combine(data.Dir, "my.tem");
             Assert.True((bool)Call(form, "SaveTem", tem));
             Assert.Contains("\"dpi\":300", File.ReadAllText(ConfigFile).Replace(" ", ""));
             form.Close();
 
             var again = Open();
-            Assert.Equal("300", Get<ComboBoxEx>(again, "printerDpiCom").SelectedValue);
-            Assert.True(Get<CheckBoxX>(again, "cbxWeightJinPrice").Checked);
-            Assert.Equal(new Point(33, 44), Get<Control>(again, "itemBarCodeCom").Location);
-            Assert.Equal("CODE_128", Get<ComboBoxEx>(again, "cbxBarcodeFormat").SelectedValue);
+            Assert.Equal("300", Field<ComboBoxEx>(again, "printerDpiCom").SelectedValue);
+            Assert.True(Field<CheckBoxX>(again, "cbxWeightJinPrice").Checked);
+            Assert.Equal(new Point(33, 44), Field<Control>(again, "itemBarCodeCom").Location);
+            Assert.Equal("CODE_128", Field<ComboBoxEx>(again, "cbxBarcodeFormat").SelectedValue);
         }
 
         [Fact]
@@ -195,11 +162,11 @@ namespace BarcodeScale.Tests
             Assert.Null(none.Tag);
             Assert.Equal(string.Empty, none.Cells["BarCode"].Value);
 
-            Get<SuperGridControl>(form, "gridProduct").Focus();
+            Field<SuperGridControl>(form, "gridProduct").Focus();
             Application.DoEvents();
             Scan("6901234567915");
             var picker = Application.OpenForms.OfType<SelectGoodsForm>().Single();
-            Assert.Equal(2, Get<DataGridView>(picker, "gridView").Rows.Count);
+            Assert.Equal(2, Field<DataGridView>(picker, "gridView").Rows.Count);
         }
 
         [Fact]
@@ -207,7 +174,7 @@ namespace BarcodeScale.Tests
         {
             Call(form, "selectGoodsCom_Click", null, EventArgs.Empty);
             var picker = Application.OpenForms.OfType<SelectGoodsForm>().Single();
-            var grid = Get<DataGridView>(picker, "gridView");
+            var grid = Field<DataGridView>(picker, "gridView");
             Assert.Equal(5, grid.Rows.Count);
             grid.Rows[0].Selected = true;
             grid.Rows[2].Selected = true;
@@ -262,9 +229,9 @@ namespace BarcodeScale.Tests
         public void PerJinPriceHalvesWeighedGoods()
         {
             AddProducts("香蕉", "洗洁精");
-            Get<CheckBoxX>(form, "cbxWeightJinPrice").Checked = true;
+            Field<CheckBoxX>(form, "cbxWeightJinPrice").Checked = true;
             Assert.Equal(new[] { "香蕉/3.25/市斤", "洗洁精/9.90/瓶" }, Rows());
-            Get<CheckBoxX>(form, "cbxWeightJinPrice").Checked = false;
+            Field<CheckBoxX>(form, "cbxWeightJinPrice").Checked = false;
             Assert.Equal(new[] { "香蕉/6.50/千克", "洗洁精/9.90/瓶" }, Rows());
         }
 
@@ -272,7 +239,7 @@ namespace BarcodeScale.Tests
         public void ChangeStoreTakesItsPricesAndDropsGoodsItDoesNotSell()
         {
             AddProducts("红富士苹果", "香蕉", "洗洁精");
-            Get<ComboBoxEx>(form, "cbxStore").SelectedValue = "S02";
+            Field<ComboBoxEx>(form, "cbxStore").SelectedValue = "S02";
             Application.DoEvents();
             Assert.Equal(new[] { "红富士苹果/13.50/千克", "洗洁精/10.50/瓶" }, Rows());
         }
@@ -280,31 +247,31 @@ namespace BarcodeScale.Tests
         [Fact]
         public void LabelTypeLoadsItsDefaultTemplate()
         {
-            var barcode = Get<Control>(form, "itemBarCodeCom");
+            var barcode = Field<Control>(form, "itemBarCodeCom");
             var shipped = barcode.Location;
             barcode.Location = new Point(1, 1);
-            Get<ComboBoxEx>(form, "cbxLabelType").SelectedIndex = 1;
+            Field<ComboBoxEx>(form, "cbxLabelType").SelectedIndex = 1;
             Assert.Equal(shipped, barcode.Location);
         }
 
         [Fact]
         public void DesignDragsElementsSetsPageSizeAndPreviewsTheActiveRow()
         {
-            var barcode = Get<Control>(form, "itemBarCodeCom");
+            var barcode = Field<Control>(form, "itemBarCodeCom");
             var start = barcode.Location;
             Call(form, "itemBarCodeCom_MouseDown", barcode, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
             Call(form, "itemBarCodeCom_MouseMove", barcode, new MouseEventArgs(MouseButtons.Left, 0, 25, 15, 0));
             Call(form, "itemBarCodeCom_MouseUp", barcode, new MouseEventArgs(MouseButtons.Left, 1, 25, 15, 0));
             Assert.Equal(new Point(start.X + 20, start.Y + 10), barcode.Location);
 
-            var pageSize = Get<ComboBoxEx>(form, "designPageSizeCom");
+            var pageSize = Field<ComboBoxEx>(form, "designPageSizeCom");
             pageSize.Text = "40*30";
             Call(form, "DesignPageSizeCom_SelectedValueChanged", pageSize, EventArgs.Empty);
-            Assert.Equal(40m, Get<NumericUpDown>(form, "labelWidthCom").Value);
+            Assert.Equal(40m, Field<NumericUpDown>(form, "labelWidthCom").Value);
 
             Scan("6901234567892");
             Grid.SetActiveRow((GridRow)Grid.Rows[0]);
-            var preview = Get<Control>(form, "previewPanel");
+            var preview = Field<Control>(form, "previewPanel");
             using (var bmp = new Bitmap(preview.Width, preview.Height))
             {
                 using (var g = Graphics.FromImage(bmp))
@@ -323,7 +290,7 @@ namespace BarcodeScale.Tests
         [Fact]
         public void TemplateSavedAndReopenedIsEqual()
         {
-            Get<Control>(form, "itemBarCodeCom").Location = new Point(21, 12);
+            Field<Control>(form, "itemBarCodeCom").Location = new Point(21, 12);
             var tem = Path.Combine(data.Dir, "equal.tem");
             Assert.True((bool)Call(form, "SaveTem", tem));
             var saved = File.ReadAllText(tem);

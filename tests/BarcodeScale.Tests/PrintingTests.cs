@@ -16,7 +16,7 @@ using DevComponents.DotNetBar.Controls;
 using LabelPrinterV3;
 using LabelPrinterV3.Utils;
 using Xunit;
-using Timer = System.Windows.Forms.Timer;
+using static BarcodeScale.Tests.TestEnvironment;
 
 namespace BarcodeScale.Tests
 {
@@ -46,7 +46,7 @@ namespace BarcodeScale.Tests
 
         private T Get<T>(string name)
         {
-            return LabelPrinterTests.Get<T>(form, name);
+            return Field<T>(form, name);
         }
 
         private void Select(string combo, string text)
@@ -67,26 +67,22 @@ namespace BarcodeScale.Tests
         // and goes on running the window until done (at most 10 s).
         private void Answering(string handler, Func<bool> done = null)
         {
-            var text = typeof(Form).Assembly.GetType("System.Windows.Forms.MessageBox+MessageBoxForm").GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-            using (var timer = new Timer { Interval = 100 })
+            TestEnvironment.Answering(box =>
             {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        messages.Add((string)text.GetValue(box));
-                        box.Close();
-                    }
-                };
-                timer.Start();
-                LabelPrinterTests.Call(form, handler, null, EventArgs.Empty);
+                if (!IsMessageBox(box)) return;
+                messages.Add(MessageBoxText(box));
+                box.Close();
+            }, () =>
+            {
+                Call(form, handler, null, EventArgs.Empty);
                 Application.DoEvents();
                 for (int i = 0; i < 100 && done != null && !done(); i++)
                 {
                     Thread.Sleep(100);
                     Application.DoEvents();
                 }
-            }
+                return 0;
+            });
         }
 
         private void Print()
@@ -225,7 +221,7 @@ namespace BarcodeScale.Tests
             var dir = AppDomain.CurrentDomain.BaseDirectory;
             var files = new[] { "bpladll.dll", "ByUSBInt.dll", "LabelUSBPrintDll.dll" };
             // the cloud serves the components from another folder; the program's folder lacks them
-            var server = LabelPrinterTests.Get<CloudServer>(data, "server");
+            var server = Field<CloudServer>(data, "server");
             server.FilesDir = Path.Combine(Path.GetTempPath(), "served-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(server.FilesDir);
             foreach (var f in files) File.Move(Path.Combine(dir, f), Path.Combine(server.FilesDir, f));
@@ -269,7 +265,7 @@ namespace BarcodeScale.Tests
             Assert.Equal(new[] { "无效条码打印机品牌" }, messages);
             Assert.Equal("", Captured());
 
-            LabelPrinterTests.Call(form, "deleteAllCom_Click", null, EventArgs.Empty);
+            Call(form, "deleteAllCom_Click", null, EventArgs.Empty);
             Print();
             Assert.Equal("没有要打印的内容", messages.Last());
         }

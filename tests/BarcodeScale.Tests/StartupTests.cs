@@ -1,9 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using System.Windows.Forms;
 using BarcodeScale.Component;
 using BarcodeScale.Core.Job;
@@ -14,6 +11,7 @@ using EPOS.Component;
 using EPOS.Entity;
 using FluentScheduler;
 using Xunit;
+using static BarcodeScale.Tests.TestEnvironment;
 
 namespace BarcodeScale.Tests
 {
@@ -28,8 +26,7 @@ namespace BarcodeScale.Tests
         public StartupTests()
         {
             if (Directory.Exists(dir)) Directory.Delete(dir, true);
-            Global.DataDir = "assistant_data";
-            InitData.InitDataBase();
+            NewDatabase("assistant_data");
             DeviceUtils.Instance.Setup();
             Global.Instance.InitAuthc();
             Global.Instance.Restart = false;
@@ -44,13 +41,7 @@ namespace BarcodeScale.Tests
 
         private void StartCloud()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            server = new CloudServer(port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample-data.json"));
-            server.Start();
-            OpenApiUtils.ServerUrl = string.Format("http://127.0.0.1:{0}/openapi", port);
+            server = TestEnvironment.StartCloud(SampleData);
             OpenApiUtils.Instance.Refresh();
         }
 
@@ -60,30 +51,13 @@ namespace BarcodeScale.Tests
             var device = DeviceUtils.Instance;
             using (var db = Global.Instance.OpenDataBase)
             {
-                db.Insert(new Authc
-                {
-                    Id = "1", TenantId = "1001", StoreId = "S01", StoreName = "总部门店", StoreNo = "0000", PosNo = "01",
-                    CompterName = device.ComputerName, MacAddress = mac, DiskSerialNumber = device.DiskID, CpuSerialNumber = device.CpuID
-                });
                 db.Insert(new Apis { Id = "2", TenantId = "1001", ApiType = ApiType.OTHER.ToString(), AppKey = "k", AppSecret = "s", Locale = "zh-CN", Format = "json", Client = "desktop", Version = "1.0", Memo = "系统默认" });
             }
-            Global.Instance.InitAuthc();
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static void Click(Control control)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
-        }
-
-        private static string Toast()
-        {
-            var toast = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Controls.Count == 1 && f.GetType().Name == "ToastNotify");
-            return toast == null ? null : toast.Controls[0].Text;
+            TestEnvironment.Registered(new Authc
+            {
+                Id = "1", TenantId = "1001", StoreId = "S01", StoreName = "总部门店", StoreNo = "0000", PosNo = "01",
+                CompterName = device.ComputerName, MacAddress = mac, DiskSerialNumber = device.DiskID, CpuSerialNumber = device.CpuID
+            });
         }
 
         // Runs step on each tick until it returns true (or 30 s pass); open dialogs get 确定.

@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using System.Windows.Forms;
 using CloudApi;
 using DevComponents.DotNetBar.Controls;
@@ -18,6 +15,7 @@ using LabelPrinterV3.Forms;
 using LabelPrinterV3.Utils;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static BarcodeScale.Tests.TestEnvironment;
 
 namespace BarcodeScale.Tests
 {
@@ -26,7 +24,7 @@ namespace BarcodeScale.Tests
     // comes from a download of the cloud stand-in's sample data (login store S01).
     public class TicketPickerTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "tickets-" + Guid.NewGuid().ToString("N"));
+        private readonly string dir = TempDir("tickets");
         private readonly JObject data;
         private CloudServer server;
         private MainForm window;
@@ -34,31 +32,18 @@ namespace BarcodeScale.Tests
 
         public TicketPickerTests()
         {
-            Global.DataDir = dir;
-            InitData.InitDataBase();
-            using (var db = Global.Instance.OpenDataBase)
-            {
-                db.Insert(new Authc { Id = "1", TenantId = "T001", StoreId = "S01", StoreNo = "0000" });
-            }
-            Global.Instance.InitAuthc();
-            Global.Instance.InstallStoreInfo();
-            data = JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample-data.json")));
+            RegisteredToSampleStore(dir);
+            data = JObject.Parse(File.ReadAllText(SampleData));
             // A detail whose product the local data does not hold, first on its ticket.
             ((JArray)data["apis"]["purchase.receive.detail"]).Insert(0, new JObject { { "id", "PRD00" }, { "ticketId", "PR01" }, { "storeId", "S01" }, { "specId", "SPX" }, { "productNo", "9999" }, { "productName", "无档案" }, { "receiveQuantity", 5 } });
             ((JArray)data["apis"]["product.adjustPrice.detail"]).Insert(0, new JObject { { "id", "APD00" }, { "ticketId", "AP01" }, { "storeId", "S01" }, { "specId", "SPX" }, { "productNo", "9999" }, { "productName", "无档案" }, { "newSalePrice", 1 } });
             var file = Path.Combine(dir, "cloud.json");
             File.WriteAllText(file, data.ToString());
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            server = new CloudServer(port, file);
-            server.Start();
-            OpenApiUtils.ServerUrl = string.Format("http://127.0.0.1:{0}/openapi", port);
+            server = StartCloud(file);
 
             using (var download = new DownloadForm())
             {
-                Application.Run(download);
+                RunCancellingDialogs(download);
                 Assert.Equal(DialogResult.OK, download.DialogResult);
             }
             DataCacheManager.GetCacheList<EPOS.Entity.Cache.PromotionEntity>(DataCacheEnum.PROMOTION, true);
@@ -75,20 +60,19 @@ namespace BarcodeScale.Tests
         {
             if (window != null) window.Dispose();
             server.Stop();
-            Global.DataDir = "assistant_data";
-            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            LeaveDataDir(dir);
         }
 
         private T Field<T>(string name)
         {
             if (window == null) OpenWindow();
-            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+            return TestEnvironment.Field<T>(window, name);
         }
 
         private object Call(string method, params object[] args)
         {
             if (window == null) OpenWindow();
-            return typeof(MainForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, args);
+            return TestEnvironment.Call(window, method, args);
         }
 
         // Runs a button handler; while its picker is open, accepts the picker's first ticket, and
@@ -100,26 +84,18 @@ namespace BarcodeScale.Tests
 
         private object Answering(Type picker, Func<object> run)
         {
-            using (var timer = new Timer { Interval = 100 })
+            return TestEnvironment.Answering(form =>
             {
-                timer.Tick += (s, e) =>
+                if (form.GetType() == picker && form.Visible)
                 {
-                    foreach (var form in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        if (form.GetType() == picker && form.Visible)
-                        {
-                            ((Button)form.Controls.Find("btnOk", true)[0]).PerformClick();
-                        }
-                        else if (form.GetType().Name.Contains("MessageBox"))
-                        {
-                            messages++;
-                            form.Close();
-                        }
-                    }
-                };
-                timer.Start();
-                return run();
-            }
+                    ((Button)form.Controls.Find("btnOk", true)[0]).PerformClick();
+                }
+                else if (IsMessageBox(form))
+                {
+                    messages++;
+                    form.Close();
+                }
+            }, run);
         }
 
         private List<GridRow> Rows()
