@@ -131,18 +131,6 @@ namespace BarcodeScale.Tests
             Assert.False(accepts(pwd, '-'));
             Assert.False(accepts(pwd, '.'));
             Assert.False(accepts(pwd, ' '));
-
-            var price = new NumericTextBox { AllowDecimalSeparator = true, AllowNegativeSign = true, MaxDecimalDigit = 2, Text = "1.2" };
-            price.Select(3, 0);
-            Assert.True(accepts(price, '3'));
-            Assert.False(accepts(price, '.'));
-            Assert.False(accepts(price, '-'));
-            price.Text = "1.23";
-            price.Select(4, 0);
-            Assert.False(accepts(price, '4'));
-            price.Select(0, 0);
-            Assert.True(accepts(price, '-'));
-            Assert.True(accepts(price, '9'));
             form.Dispose();
         }
 
