@@ -2,15 +2,12 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using CloudApi;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.SuperGrid;
 using EPOS.Common;
 using EPOS.Common.Utils;
-using EPOS.Entity;
-using EPOS.Entity.Cache;
 using LabelPrinterV3;
 using LabelPrinterV3.Utils;
 using Xunit;
@@ -63,11 +60,7 @@ namespace BarcodeScale.Tests
         {
             Global.DataDir = data.Dir;
             Global.Instance.InitAuthc();
-            // caches of the process: start each window on this database
-            typeof(StoreProductUtils).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            DataCacheManager.GetCacheList<StoreInfo>(DataCacheEnum.StoreInfo, true);
-            DataCacheManager.GetCacheList<ProductCategory>(DataCacheEnum.ProductCategory, true);
-            DataCacheManager.GetCacheList<PromotionEntity>(DataCacheEnum.PROMOTION, true);
+            ReloadCaches();
             if (File.Exists(ConfigFile)) File.Delete(ConfigFile);
             return Open();
         }

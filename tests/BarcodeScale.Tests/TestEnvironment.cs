@@ -11,7 +11,9 @@ using EPOS.Common;
 using EPOS.Common.Utils;
 using EPOS.Component;
 using EPOS.Entity;
+using EPOS.Entity.Cache;
 using LabelPrinterV3;
+using LabelPrinterV3.Utils;
 using Xunit;
 
 // The tests share Global's static data folder, so test classes run one after another.
@@ -37,7 +39,8 @@ namespace BarcodeScale.Tests
             InitData.InitDataBase();
         }
 
-        // The rows a granted registration leaves: the login's Authc.
+        // The rows a granted registration leaves: the login's Authc. The cloud client reads the api
+        // rows of this database (none left from another test's).
         public static void Registered(Authc authc)
         {
             using (var db = Global.Instance.OpenDataBase)
@@ -45,6 +48,16 @@ namespace BarcodeScale.Tests
                 db.Insert(authc);
             }
             Global.Instance.InitAuthc();
+            OpenApiUtils.Instance.Refresh();
+        }
+
+        // The caches of the process that the label printer window reads, loaded from this database.
+        public static void ReloadCaches()
+        {
+            typeof(StoreProductUtils).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            DataCacheManager.GetCacheList<StoreInfo>(DataCacheEnum.StoreInfo, true);
+            DataCacheManager.GetCacheList<ProductCategory>(DataCacheEnum.ProductCategory, true);
+            DataCacheManager.GetCacheList<PromotionEntity>(DataCacheEnum.PROMOTION, true);
         }
 
         // A new database in dir, registered to the sample data's tenant T001 and store S01.

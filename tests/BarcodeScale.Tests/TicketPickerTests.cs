@@ -46,7 +46,7 @@ namespace BarcodeScale.Tests
                 RunCancellingDialogs(download);
                 Assert.Equal(DialogResult.OK, download.DialogResult);
             }
-            DataCacheManager.GetCacheList<EPOS.Entity.Cache.PromotionEntity>(DataCacheEnum.PROMOTION, true);
+            ReloadCaches();
         }
 
         private void OpenWindow()
