@@ -13,7 +13,6 @@ namespace EPOS.Entity
         public string TenantId { get; set; }
         public string DataType { get; set; }
         public string Version { get; set; }
-        public string CreateUser { get; set; }
         public string CreateDate { get; set; }
     }
 }

@@ -47,8 +47,6 @@ namespace EPOS.Entity
         /// </summary>
         public int WeightWay { get; set; }
         public string AllCode { get; set; }
-        public int DeleteFlag { get; set; }
-        public string CreateUser { get; set; }
         /// <summary>
         /// 创建时间 yyyy-MM-dd HH:mm:ss
         /// </summary>

@@ -18,7 +18,6 @@ namespace EPOS.Entity
         public string Name { get; set; }
         public string Code { get; set; }
         public string Path { get; set; }
-        public int DeleteFlag { get; set; }
         /// <summary>
         /// 类别下的商品数
         /// </summary>

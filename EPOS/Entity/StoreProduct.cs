@@ -14,26 +14,9 @@ namespace EPOS.Entity
         public string StoreId { get; set; }
         public string SpecId { get; set; }
         public int Status { get; set; }
-        public string SupplierId { get; set; }
-        public int ManagerType { get; set; }
-        public int StockFlag { get; set; }
-        public int ForeDiscount { get; set; }
-        public int ForeGift { get; set; }
-        public int BranchPrice { get; set; }
-        public int ForeBargain { get; set; }
-        public int PointFlag { get; set; }
-        public int MallFlag { get; set; }
         public decimal BatchPrice { get; set; }
-        public decimal BatchPrice2 { get; set; }
-        public decimal BatchPrice3 { get; set; }
-        public decimal BatchPrice4 { get; set; }
-        public decimal BatchPrice5 { get; set; }
-        public decimal BatchPrice6 { get; set; }
-        public decimal BatchPrice7 { get; set; }
-        public decimal BatchPrice8 { get; set; }
         public decimal MinPrice { get; set; }
         public decimal OtherPrice { get; set; }
-        public decimal PostPrice { get; set; }
         public decimal PurPrice { get; set; }
         public decimal SalePrice { get; set; }
         public decimal VipPrice { get; set; }
