@@ -183,8 +183,12 @@ namespace BarcodeScale.Tests
                     try
                     {
                         using (var client = listener.AcceptTcpClient())
-                        using (var r = new StreamReader(client.GetStream(), Encoding.UTF8))
-                            lock (received) received.Append(r.ReadToEnd());
+                        {
+                            // a printer connection left open ends the read after 10 s instead of hanging the run
+                            client.ReceiveTimeout = 10000;
+                            using (var r = new StreamReader(client.GetStream(), Encoding.UTF8))
+                                lock (received) received.Append(r.ReadToEnd());
+                        }
                     }
                     catch (Exception) { return; }
                 }
