@@ -128,7 +128,6 @@ namespace LabelPrinterV3
                 cbxPrintDelay.DataSource = printDelayDs;
 
                 cbxBarcodeType1.Checked = true;
-                cbxPrinterTypeBlank.Checked = true;
 
                 btnInstall.Visible = false;
 
@@ -144,9 +143,10 @@ namespace LabelPrinterV3
                 cbxLptPort.SelectedIndex = 0;
                 printerDpiCom.DataSource = (string[])Constants.DPI_VALUE.Clone();
                 printerDpiCom.SelectedIndex = printerDpiCom.FindString("203") >= 0 ? printerDpiCom.FindString("203") : 0;
-                // Index 1 maps to gap paper in GetPrinterObject; index 0 is continuous paper.
+                // Index 1 is the vertical gap sensor in GetPrinterObject; index 0 is the black mark sensor.
                 printerSenseCom.SelectedIndex = 1;
                 printerPortCom.DataSource = Enum.GetNames(typeof(PortType));
+                cbxPrinterTypeBlank.Checked = true;
                 barcodeHeightCom.Value = 100;
 
                 //模板初始化

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CloudApi;
+using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.SuperGrid;
 using EPOS.Common;
@@ -28,8 +29,8 @@ namespace BarcodeScale.Tests
             server = StartCloud(SampleData);
             FullDownload(out _);
 
-            SqliteUtils.Execute("insert into pos_product_spec (id, tenantId, productId, specification, deleteFlag) values ('SP04B', 'T001', 'P04', '20包', 0)");
-            SqliteUtils.Execute("insert into pos_store_product (id, tenantId, storeId, productId, specId, status, salePrice, vipPrice) values ('SPR04B', 'T001', 'S01', 'P04', 'SP04B', 1, 28, 27)");
+            SqliteUtils.Execute("insert into pos_product_spec (id, tenantId, productId, specification, deleteFlag) values ('SP04B', '1001', 'P04', '20包', 0)");
+            SqliteUtils.Execute("insert into pos_store_product (id, tenantId, storeId, productId, specId, status, salePrice, vipPrice) values ('SPR04B', '1001', 'S01', 'P04', 'SP04B', 1, 28, 27)");
             SqliteUtils.Execute("update pos_product set createDate = '2020-01-01 00:00:00'");
             SqliteUtils.Execute("update pos_product set createDate = '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "' where id = 'P03'");
             BarcodeScale.Core.Utils.ConfigUtils.SaveConfig("PRODUCT", "product_newProductDay", "7");
@@ -138,6 +139,16 @@ namespace BarcodeScale.Tests
             Assert.True(Field<CheckBoxX>(again, "cbxWeightJinPrice").Checked);
             Assert.Equal(new Point(33, 44), Field<Control>(again, "itemBarCodeCom").Location);
             Assert.Equal("CODE_128", Field<ComboBoxEx>(again, "cbxBarcodeFormat").SelectedValue);
+        }
+
+        [Fact]
+        public void FirstStartInA4ModeShowsTheDriverPortAndThePrinterList()
+        {
+            Assert.True(Field<CheckBoxX>(form, "cbxPrinterTypeBlank").Checked);
+            Assert.Equal("驱动", Field<ComboBoxEx>(form, "printerPortCom").SelectedValue);
+            Field<SuperTabControl>(form, "superTabControl1").SelectedTabIndex = 1;
+            Assert.True(Field<Control>(form, "printerDriverCom").Visible);
+            Assert.False(Field<Control>(form, "cbxComPort").Visible);
         }
 
         [Fact]

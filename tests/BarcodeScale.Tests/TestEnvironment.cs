@@ -60,11 +60,11 @@ namespace BarcodeScale.Tests
             DataCacheManager.GetCacheList<PromotionEntity>(DataCacheEnum.PROMOTION, true);
         }
 
-        // A new database in dir, registered to the sample data's tenant T001 and store S01.
+        // A new database in dir, registered to the sample data's tenant 1001 and store S01.
         public static void RegisteredToSampleStore(string dir)
         {
             NewDatabase(dir);
-            Registered(new Authc { Id = "1", TenantId = "T001", StoreId = "S01", StoreNo = "0000" });
+            Registered(new Authc { Id = "1", TenantId = "1001", StoreId = "S01", StoreNo = "0000" });
             Global.Instance.InstallStoreInfo();
         }
 
