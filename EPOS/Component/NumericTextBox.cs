@@ -1,13 +1,12 @@
 using System;
-using System.Globalization;
 using System.Windows.Forms;
 using DevComponents.DotNetBar.Controls;
 
 namespace EPOS.Component
 {
     /// <summary>
-    /// 数字输入框: takes digits only, plus the decimal separator, a leading minus sign and spaces
-    /// when allowed; the Enter key raises OnEnterClick.
+    /// 数字输入框: takes digits only; the Enter key raises OnEnterClick. The Allow* and
+    /// MaxDecimalDigit settings are those the designers set (every box of the program turns them off).
     /// </summary>
     public class NumericTextBox : TextBoxX
     {
@@ -21,9 +20,6 @@ namespace EPOS.Component
 
         public bool AllowSpace { get; set; }
 
-        /// <summary>
-        /// The most digits after the decimal separator; 0 leaves them unbounded.
-        /// </summary>
         public int MaxDecimalDigit { get; set; }
 
         protected override void OnKeyDown(KeyEventArgs e)
@@ -56,32 +52,7 @@ namespace EPOS.Component
         /// </summary>
         internal bool Accepts(char c)
         {
-            if (char.IsControl(c))
-                return c != '\r';
-            // The text as it would be around the typed character.
-            int start = SelectionStart;
-            string before = Text.Substring(0, start);
-            string after = Text.Substring(Math.Min(Text.Length, start + SelectionLength));
-            string rest = before + after;
-            string separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
-
-            if (char.IsDigit(c))
-            {
-                int at = before.IndexOf(separator, StringComparison.Ordinal);
-                if (AllowDecimalSeparator && MaxDecimalDigit > 0 && at >= 0)
-                {
-                    int decimals = before.Length - at - separator.Length + after.Length;
-                    return decimals < MaxDecimalDigit;
-                }
-                return true;
-            }
-            if (separator.IndexOf(c) >= 0)
-                return AllowDecimalSeparator && !rest.Contains(separator);
-            if (c == '-')
-                return AllowNegativeSign && start == 0 && !rest.Contains("-");
-            if (c == ' ')
-                return AllowSpace;
-            return false;
+            return char.IsControl(c) ? c != '\r' : char.IsDigit(c);
         }
     }
 

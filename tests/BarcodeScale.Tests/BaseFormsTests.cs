@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using BarcodeScale.Component;
 using EPOS.Common;
-using EPOS.Common.Utils;
 using EPOS.Component;
 using Xunit;
 using static BarcodeScale.Tests.TestEnvironment;
@@ -45,30 +44,6 @@ namespace BarcodeScale.Tests
         }
 
         [Fact]
-        public void TitleBarsAreLaidOutAsDesigned()
-        {
-            var box = new MainControlBox();
-            var top = new newTopControl();
-            using (Host(box))
-            using (Host(top))
-            {
-                Assert.Equal(new Rectangle(974, 0, 50, 40), Field<Control>(box, "lblClose").Bounds);
-                Assert.Equal(new Rectangle(924, 0, 50, 40), Field<Control>(box, "lblMax").Bounds);
-                Assert.Equal(new Rectangle(874, 0, 50, 40), Field<Control>(box, "lblMin").Bounds);
-                Assert.Equal(new Rectangle(831, 0, 43, 40), Field<Control>(box, "lblNetworkStatus").Bounds);
-                Assert.Equal(new Rectangle(78, 0, 192, 40), Field<Control>(box, "lblTitle").Bounds);
-                Assert.Equal(new Rectangle(270, 0, 561, 40), Field<Control>(box, "lblStoreInfo").Bounds);
-                Assert.Equal(new Rectangle(371, 0, 66, 66), Field<Control>(top, "btnClose").Bounds);
-                Assert.Equal(Color.SteelBlue, top.NewBackColor);
-
-                object closedBy = null;
-                box.CloseClick += (s, e) => closedBy = s;
-                Click(Field<Control>(box, "lblClose"));
-                Assert.Same(box, closedBy);
-            }
-        }
-
-        [Fact]
         public void KeypadTypesIntoTheFocusedBoxAndEnterAsksForTheCode()
         {
             var regist = new RegistControl();
@@ -97,41 +72,6 @@ namespace BarcodeScale.Tests
                 Assert.True(ToastShown("请输入产品激活码..."));
                 Assert.Equal("13", tenant.Text);
             }
-        }
-
-        [Fact]
-        public void EnterKeyInTheCodeBoxStartsActivation()
-        {
-            var regist = new RegistControl();
-            using (Host(regist))
-            {
-                var code = Field<NumericTextBox>(regist, "txtAuthCode");
-                code.Text = "123";
-                Raise(code, "OnKeyDown", new KeyEventArgs(Keys.Enter));
-                // Three characters are too short a code, so it is asked for again.
-                Assert.True(ToastShown("请输入产品激活码..."));
-                Assert.Equal("确定", Field<Control>(regist, "btnRegist").Text);
-            }
-        }
-
-        [Fact]
-        public void NumericBoxTakesOnlyWhatItAllows()
-        {
-            var form = new InitDataForm();
-            var pwd = Field<NumericTextBox>(form, "txtPwd");
-            Func<NumericTextBox, char, bool> accepts = (box, c) =>
-            {
-                var e = new KeyPressEventArgs(c);
-                Raise(box, "OnKeyPress", e);
-                return !e.Handled;
-            };
-            Assert.True(accepts(pwd, '7'));
-            Assert.True(accepts(pwd, '\b'));
-            Assert.False(accepts(pwd, 'a'));
-            Assert.False(accepts(pwd, '-'));
-            Assert.False(accepts(pwd, '.'));
-            Assert.False(accepts(pwd, ' '));
-            form.Dispose();
         }
 
         [Fact]

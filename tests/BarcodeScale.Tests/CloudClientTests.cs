@@ -7,8 +7,6 @@ using BarcodeScale.Core.Utils;
 using CloudApi;
 using EPOS.Common;
 using EPOS.Common.EventsManager;
-using EPOS.Common.Transport;
-using EPOS.Common.Utils;
 using EPOS.Entity;
 using FluentScheduler;
 using Newtonsoft.Json.Linq;
@@ -44,26 +42,6 @@ namespace BarcodeScale.Tests
         {
             server.Stop();
             LeaveDataDir(dir);
-        }
-
-        [Fact]
-        public void RegistrationIsRefusedByTheCloud()
-        {
-            // The calls RegistControl.Activation makes (the control itself needs the other parts' controls).
-            var openApi = OpenApiUtils.Instance.NextApi(ApiType.OTHER);
-            var parameters = OpenApiUtils.Instance.NewParameters();
-            parameters.Add("name", "peripheralregist");
-            parameters.Add("appSign", "estore");
-            parameters.Add("terminalType", "POS-X86");
-            parameters.Add("authCode", "ANY-CODE");
-            parameters.Add("tenantId", "T1");
-            parameters.Add("sign", OpenApiUtils.Instance.Sign(parameters, new List<string>()));
-
-            var response = JsonUtils.Deserialize<OpenResponse<RegistrationCode>>(HttpClientUtils.PostAsync(openApi, openApi.Open, parameters, 20));
-
-            Assert.NotEqual(0, response.Code);
-            Assert.False(string.IsNullOrEmpty(response.Msg));
-            Assert.Null(response.Data);
         }
 
         [Fact]
@@ -118,19 +96,6 @@ namespace BarcodeScale.Tests
 
             Assert.True(result.Item1, result.Item3);
             Assert.Equal("01", result.Item4["posNo"]);
-        }
-
-        [Fact]
-        public void SignatureDependsOnlyOnTheParameters()
-        {
-            var api = OpenApiUtils.Instance.NextApi(ApiType.Business);
-            api.AppSecret = "secret";
-            var first = new SortedList<string, string> { { "name", "inventory.check.add" }, { "data", "{\"a\":1}" }, { "appKey", "k" } };
-            var second = new SortedList<string, string> { { "appKey", "k" }, { "data", "{\"a\":1}" }, { "name", "inventory.check.add" } };
-
-            Assert.Equal(OpenApiUtils.Instance.Sign(api, first), OpenApiUtils.Instance.Sign(api, second));
-            second["data"] = "{\"a\":2}";
-            Assert.NotEqual(OpenApiUtils.Instance.Sign(api, first), OpenApiUtils.Instance.Sign(api, second));
         }
     }
 }

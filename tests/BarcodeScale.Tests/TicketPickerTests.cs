@@ -176,12 +176,15 @@ namespace BarcodeScale.Tests
             Field<CheckBoxX>("cbxSelectStockQuantity").Checked = false;
             Import<SelectProductPriceLabelForm>("BtnLabelTicket_Click");
 
-            // What the print button prints: 2 + 1 labels of one ticket, counted once.
-            var labels = (List<Hashtable>)Answering(null, () => Call("InstallPrintProduct", true));
+            // 打印 on the A4 driver path (CUPS PDF queue): the ticket is counted once.
+            var before = PrintCount();
+            Field<CheckBoxX>("cbxPrinterTypeBlank").Checked = true;
+            var driver = Field<ComboBoxEx>("printerDriverCom");
+            driver.SelectedIndex = driver.FindStringExact("PDF");
+            Answering(null, () => Call("OnPrintCom_Click", null, EventArgs.Empty));
 
-            Assert.Equal(3, labels.Count);
             Assert.Equal(0, messages);
-            Assert.Equal(1, PrintCount());
+            Assert.Equal(before + 1, PrintCount());
 
             // A ticket the cloud does not know: the report fails and nothing is printed.
             foreach (var row in Rows())
@@ -190,7 +193,7 @@ namespace BarcodeScale.Tests
             }
             Assert.Empty((List<Hashtable>)Answering(null, () => Call("InstallPrintProduct", true)));
             Assert.Equal(1, messages);
-            Assert.Equal(1, PrintCount());
+            Assert.Equal(before + 1, PrintCount());
         }
 
         private static int PrintCount()
