@@ -202,6 +202,7 @@ API int BPLA_CloseCom(void) { cap("BPLA_CloseCom"); return OK_BPLA; }
 API int BPLA_CloseLptByAPI(void) { cap("BPLA_CloseLptByAPI"); return OK_BPLA; }
 API int BPLA_CloseUsb(void) { cap("BPLA_CloseUsb"); return OK_BPLA; }
 API int BPLA_ClosePrinterDriver(void) { cap("BPLA_ClosePrinterDriver"); return OK_BPLA; }
+API int BPLA_CloseNetPort(void) { cap("BPLA_CloseNetPort"); return OK_BPLA; }
 
 /* ---- BPLADLL.dll, Comm_/Prt_ (BPLADLL): handle >= 0, 0 = ok ---- */
 API int Enum_DeviceNameList(int op, char *buf, int len, int *num, const char *filter) { cap("Enum_DeviceNameList op=%d", op); if (num) *num = 0; return 0; }
@@ -295,13 +296,13 @@ API int PTK_DrawTextTrueTypeW(int x, int y, int h, int w, const wchar16 *font, i
 }
 API int PTK_PrintLabel(unsigned n, unsigned c) { cap("PTK_PrintLabel number=%u copies=%u", n, c); return 0; }
 
-/* ---- ZMPCL.dll ZM_* (declared without CharSet: ANSI strings) ---- */
+/* ---- ZMPCL.dll ZM_* (ANSI strings; ZM_DrawTextTrueTypeW takes UTF-16) ---- */
 API int ZM_SetPrintSpeed(unsigned s) { cap("ZM_SetPrintSpeed speed=%u", s); return 0; }
 API int ZM_SetDarkness(unsigned d) { cap("ZM_SetDarkness darkness=%u", d); return 0; }
 API int ZM_PrintLabel(unsigned n, unsigned c) { cap("ZM_PrintLabel number=%u copies=%u", n, c); return 0; }
-API int ZM_DrawTextTrueTypeW(int x, int y, int h, int w, const char *font, int spin, int weight, int italic, int ul, int so, const char *id, const char *text)
+API int ZM_DrawTextTrueTypeW(int x, int y, int h, int w, const wchar16 *font, int spin, int weight, int italic, int ul, int so, const wchar16 *id, const wchar16 *text)
 {
-    cap("ZM_DrawTextTrueTypeW x=%d y=%d height=%d width=%d spin=%d weight=%d font=\"%s\" id=\"%s\" text=\"%s\"", x, y, h, w, spin, weight, S(font), S(id), S(text));
+    cap("ZM_DrawTextTrueTypeW x=%d y=%d height=%d width=%d spin=%d weight=%d font=\"%s\" id=\"%s\" text=\"%s\"", x, y, h, w, spin, weight, W(font), W(id), W(text));
     return 0;
 }
 API int ZM_DrawBarcode(unsigned x, unsigned y, unsigned rot, const char *type, unsigned n, unsigned w, unsigned h, int human, const char *data)

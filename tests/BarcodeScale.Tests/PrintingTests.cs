@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
@@ -14,6 +15,8 @@ using CloudApi;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using LabelPrinterV3;
+using LabelPrinterV3.Api;
+using LabelPrinterV3.Entity;
 using LabelPrinterV3.Utils;
 using Xunit;
 using static BarcodeScale.Tests.TestEnvironment;
@@ -95,6 +98,32 @@ namespace BarcodeScale.Tests
             return File.Exists(capture) ? File.ReadAllText(capture) : "";
         }
 
+        // The captured calls of one SDK library (its file name).
+        private List<string> CapturedBy(string library)
+        {
+            return Captured().Split('\n').Where(l => l.StartsWith("[" + library + " ")).ToList();
+        }
+
+        // Prints the window's rows with its template and printer settings (on the given port)
+        // through a brand's class, as BarcodePrinterUtils.DoPrint does; the window itself hands
+        // only 新北洋 to it.
+        private void PrintThrough(IBarcodePrinter brand, PortType port = PortType.USB)
+        {
+            var printer = (PrinterObject)Call(form, "GetPrinterObject");
+            printer.PortType = port;
+            var result = brand.DoPrint((PrinterTemplate)Call(form, "GetPrinterTemplate", true), (List<Hashtable>)Call(form, "InstallPrintProduct", false), printer, Get<Hashtable>("allParamTable"));
+            Assert.True(result.Item1, result.Item2);
+        }
+
+        // XBYPrinterV3 loads BPLADLL.dll; the build puts the stand-in under that name (bpladll.dll
+        // but for case) into the program's folder only, so the test's folder gets a copy here.
+        private static XBYPrinterV3 XinBeiyangV3()
+        {
+            var dir = AppDomain.CurrentDomain.BaseDirectory;
+            if (!File.Exists(Path.Combine(dir, "BPLADLL.dll"))) File.Copy(Path.Combine(dir, "bpladll.dll"), Path.Combine(dir, "BPLADLL.dll"));
+            return new XBYPrinterV3();
+        }
+
         // Prints through the driver to the CUPS PDF queue; returns the new PDF's page images
         // (pdfimages -list: one line per image, "page num type width height ..."). Each label is
         // drawn as a bitmap, so the PDF holds no text.
@@ -166,6 +195,66 @@ namespace BarcodeScale.Tests
             Assert.Contains("BPLA_PrintBarcodeEx x=22 y=179 rotate=1 type=5 height=50 narrow=1 wide=1 numbertype=\"000\" 0 0 len=13 data=\"6901234567892\"", text);
             Assert.Contains("text=\"品名:香蕉\"", text);
             Assert.Equal(new[] { "打印完成" }, messages);
+        }
+
+        [Fact]
+        public void XinBeiyangQrCodeHoldsTheBarcodeAndTheNetworkPortIsClosed()
+        {
+            Get<CheckBoxX>("cbxBarcodeType2").Checked = true;
+            LabelPrinter("新北洋", "网口");
+            Get<DevComponents.Editors.IpAddressInput>("printerIPCom").Value = "127.0.0.1";
+            Print();
+            var text = Captured();
+            Assert.Contains("BPLA_PrintQR x=22 y=179 weight=5 type=1 lang=0 25 data=\"QA,6901234567892\"", text);
+            Assert.Contains("[bpladll.dll 127.0.0.1:9100] BPLA_CloseNetPort", text);
+
+            PrintThrough(XinBeiyangV3());
+            Assert.Contains(CapturedBy("BPLADLL.dll"), l => l.Contains("cmd=28 qr") && l.EndsWith("data=\"QA,6901234567892\""));
+        }
+
+        // 品名 and 零售价 on one line of the template; each brand's class prints both values and
+        // the barcode (Postek on its port and through its driver library)
+        [Fact]
+        public void BrandsFillEveryPlaceholderOfALineAndPrintTheBarcode()
+        {
+            Get<Control>("textBoxExt1").Text = "#品名#/#零售价#";
+            LabelPrinter("新北洋", "USB");
+            Print();
+            foreach (var brand in new IBarcodePrinter[] { new Postek(), new Zmx(), new LixiangPPLA(), new LixiangPPLB(), XinBeiyangV3() })
+                PrintThrough(brand);
+            PrintThrough(new Postek(), PortType.驱动);
+            foreach (var library in new[] { "bpladll.dll", "CDFPSK.dll", "WINPSK.dll", "ZMPCL.dll", "Winppla.dll", "Winpplb.dll", "BPLADLL.dll" })
+            {
+                var calls = CapturedBy(library);
+                Assert.Contains(calls, l => l.EndsWith("text=\"洗洁精/9.9\""));
+                Assert.Contains(calls, l => l.EndsWith("data=\"6901234567892\""));
+            }
+        }
+
+        // two labels across: both rows go into one label as wide as both and the gap
+        [Fact]
+        public void TwoLabelsAcrossPrintSideBySide()
+        {
+            Get<NumericUpDown>("labelColumnNumCom").Value = 2;
+            LabelPrinter("新北洋", "USB");
+            PrintThrough(new Postek(), PortType.驱动);
+            PrintThrough(new Zmx());
+            var driver = CapturedBy("WINPSK.dll");
+            Assert.Single(driver, l => l.Contains("PTK_PrintLabel"));
+            Assert.True(driver.FindLastIndex(l => l.Contains("PTK_ClearBuffer")) < driver.FindIndex(l => l.EndsWith("text=\"品名:香蕉\"")));
+            // two 60 mm labels and the 2 mm gap at 203 dpi
+            Assert.Contains(driver, l => l.EndsWith("PTK_SetLabelWidth width=975"));
+            Assert.Contains(CapturedBy("ZMPCL.dll"), l => l.EndsWith("ZM_SetLabelWidth width=975"));
+        }
+
+        // 香蕉's 7-digit barcode takes the general format
+        [Fact]
+        public void XinBeiyangV3SendsCodabarWithItsTypeId()
+        {
+            LabelPrinter("新北洋", "USB");
+            Select("cbxBarcodeFormat", "CODABAR");
+            PrintThrough(XinBeiyangV3());
+            Assert.Contains(CapturedBy("BPLADLL.dll"), l => l.Contains("cmd=15 barcode") && l.EndsWith("data=\"2000002\""));
         }
 
         [Fact]

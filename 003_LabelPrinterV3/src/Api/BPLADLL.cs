@@ -91,12 +91,11 @@ namespace LabelPrinterV3.Api
         public const int PRINT_GM = 34;
 
         /// <summary>
-        /// cDevNameBuf is declared as a string, so the marshaller passes a temporary copy. Names
-        /// the native side writes into it are not seen by the caller unless the declaration is
-        /// changed to a StringBuilder or byte[] of iBufLen.
+        /// cDevNameBuf is a StringBuilder the caller creates with a capacity of at least iBufLen;
+        /// the names the native side writes into it are copied back when the call returns.
         /// </summary>
         [System.Runtime.InteropServices.DllImport("BPLADLL.dll", EntryPoint = "Enum_DeviceNameList")]
-        public static extern int Enum_DeviceNameList(int iOperationType, string cDevNameBuf, int iBufLen, ref int iNumber, string cFilterInfor);
+        public static extern int Enum_DeviceNameList(int iOperationType, System.Text.StringBuilder cDevNameBuf, int iBufLen, ref int iNumber, string cFilterInfor);
 
         /// <summary>
         /// vPortPara points to an unmanaged copy of the matching port struct, for example made with
@@ -146,12 +145,11 @@ namespace LabelPrinterV3.Api
         public static extern int Ctrl_FeedAndBack(int hDev, int iDistance, int iDelayTime);
 
         /// <summary>
-        /// cVersionInfo has the same limit as cDevNameBuf: a string parameter is marshalled as a
-        /// copy, so the text written by the native side does not reach the caller. iInfoTrueLen
-        /// still reports the length.
+        /// cVersionInfo is passed like cDevNameBuf: a StringBuilder with a capacity of at least
+        /// iInfoLength receives the version text. iInfoTrueLen reports its length.
         /// </summary>
         [System.Runtime.InteropServices.DllImport("BPLADLL.dll", EntryPoint = "Get_VersionInfo")]
-        public static extern int Get_VersionInfo(int hDev, string cVersionInfo, int iInfoLength, ref int iInfoTrueLen, int iCheckTimeout);
+        public static extern int Get_VersionInfo(int hDev, System.Text.StringBuilder cVersionInfo, int iInfoLength, ref int iInfoTrueLen, int iCheckTimeout);
 
         /// <summary>
         /// cStatusBuf is a byte array and is filled in place. iStatusDataLen says how many of its

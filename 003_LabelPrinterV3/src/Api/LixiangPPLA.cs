@@ -289,9 +289,8 @@ namespace LabelPrinterV3.Api
                     List<PrinterContent> contentList = EPOS.Common.Utils.ObjectUtils.Copy(template.ContentList);
                     foreach (PrinterContent content in contentList)
                     {
-                        // The pattern is greedy, so "#A# and #B#" matches as a single token from
-                        // the first '#' to the last one on the line.
-                        MatchCollection matches = Regex.Matches(content.Text, "#(.*)#");
+                        // The pattern is lazy, so "#A# and #B#" gives one token per placeholder.
+                        MatchCollection matches = Regex.Matches(content.Text, "#(.*?)#");
                         for (int i = 0; i < matches.Count; i++)
                         {
                             string findStr = matches[i].ToString();
@@ -320,11 +319,12 @@ namespace LabelPrinterV3.Api
                     {
                         uint lineWidth = 4;//边框线宽
                         // The line width is subtracted so the whole 4-dot border stays on the
-                        // label.
+                        // label. The box starts at the current column's left edge.
+                        long boxDrawLeftDots = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble((currentIndex - 1) * labelWidth)) + DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(labelColumnLength * (currentIndex - 1)));
                         long boxDrawWidthDots = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(labelWidth)) - lineWidth;
                         long boxDrawHeightDots = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(labelHeight)) - lineWidth;
                         //Draw table border
-                        LIXIANGDllPPLA.A_Draw_Box('A', 0, 0, Convert.ToInt32(boxDrawWidthDots), Convert.ToInt32(boxDrawHeightDots), Convert.ToInt32(lineWidth), Convert.ToInt32(lineWidth));
+                        LIXIANGDllPPLA.A_Draw_Box('A', Convert.ToInt32(boxDrawLeftDots), 0, Convert.ToInt32(boxDrawWidthDots), Convert.ToInt32(boxDrawHeightDots), Convert.ToInt32(lineWidth), Convert.ToInt32(lineWidth));
                     }
 
                     //转向生成纸张起点

@@ -243,7 +243,7 @@ namespace LabelPrinterV3.Api
                 }
                 logger.Info("bqHeightDot:<{0}>gapH<{1}>", bqHeightDot, gapH);
                 LIXIANGPPLBDll.B_Set_Labgap(bqHeightDot, gapH);
-                int bqWidthDot = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(bqWidth));
+                int bqWidthDot = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(totalWidth));
                 logger.Info("bqWidthDot:<{0}>", bqWidthDot);
                 LIXIANGPPLBDll.B_Set_Labwidth(bqWidthDot);
                 //--删除内存中所有的图形文件--
@@ -268,10 +268,10 @@ namespace LabelPrinterV3.Api
                     //替换数据
                     foreach (var item in tmplist)
                     {
-                        // The pattern is greedy, so "#A# and #B#" on one line matches as a single
-                        // key from the first # to the last one. A key with no value in the record
-                        // is replaced with an empty string.
-                        MatchCollection mc = Regex.Matches(item.Text, "#(.*)#");
+                        // The pattern is lazy, so "#A# and #B#" on one line gives one key per
+                        // placeholder. A key with no value in the record is replaced with an empty
+                        // string.
+                        MatchCollection mc = Regex.Matches(item.Text, "#(.*?)#");
                         for (int mm = 0; mm < mc.Count; mm++)
                         {
                             string itemKey = mc[mm].ToString();
@@ -298,14 +298,16 @@ namespace LabelPrinterV3.Api
                     {
                         int lineWidth = 4;
                         // The line width is subtracted from the label size so the box outline
-                        // stays inside the label area.
+                        // stays inside the label area. The box starts at the current column's left
+                        // edge.
+                        int boxLeft = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble((columnIndex - 1) * bqWidth)) + DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(columnLength * (columnIndex - 1)));
                         int boxWidth = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(bqWidth)) - lineWidth;
                         int boxHeight = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(bqHeight)) - lineWidth;
 
                         LIXIANGPPLBDll.B_Draw_Box(
-                            0, 0,
+                            boxLeft, 0,
                             lineWidth,
-                            Convert.ToInt32(boxWidth),
+                            Convert.ToInt32(boxLeft + boxWidth),
                             Convert.ToInt32(boxHeight));
                     }
 

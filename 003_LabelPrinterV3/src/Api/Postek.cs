@@ -157,7 +157,7 @@ namespace LabelPrinterV3.Api
                         break;
                 }
                 CDFPSKDll.PTK_SetLabelHeight(Convert.ToUInt32(lableLength), Convert.ToUInt32(gapLength), 0, false);//设置标签高度（以点或行为单位）
-                CDFPSKDll.PTK_SetLabelWidth(Convert.ToUInt32(DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(bqWidth))));//设置标签宽度（以点为单位）
+                CDFPSKDll.PTK_SetLabelWidth(Convert.ToUInt32(DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(tagWidth))));//设置标签宽度（以点为单位）
 
                 // Passed as the "size" argument of every text call. It is 3 for a label rotated
                 // 180 degrees and 1 otherwise.
@@ -177,7 +177,7 @@ namespace LabelPrinterV3.Api
                     foreach (var content in templateContents)
                     {
                         //文本内容参数替换
-                        MatchCollection m2 = Regex.Matches(content.Text, "#(.*)#");
+                        MatchCollection m2 = Regex.Matches(content.Text, "#(.*?)#");
                         for (int ii = 0; ii < m2.Count; ii++)
                         {
                             var M2 = m2[ii].ToString();
@@ -206,12 +206,12 @@ namespace LabelPrinterV3.Api
                     {
                         // The border is 4 dots thick, and its size is reduced by that width so the
                         // right and bottom edges stay on the label. A 320-dot-wide label gets a
-                        // 316-dot rectangle. It is always drawn at origin 0,0, in the first column
-                        // only.
+                        // 316-dot rectangle. It starts at the current column's left edge.
                         uint width = 4;
+                        var borderLeft = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble((rowTipPrintCount - 1) * bqWidth)) + DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(bqColLength * (rowTipPrintCount - 1)));
                         var borderWidth = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(bqWidth)) - width;
                         var borderHeight = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(bqHeight)) - width;
-                        CDFPSKDll.PTK_DrawRectangle(0, 0, width, Convert.ToUInt32(borderWidth), Convert.ToUInt32(borderHeight));
+                        CDFPSKDll.PTK_DrawRectangle(Convert.ToUInt32(borderLeft), 0, width, Convert.ToUInt32(borderLeft + borderWidth), Convert.ToUInt32(borderHeight));
                     }
                     //打印模板内容
                     foreach (var content in templateContents)
@@ -236,7 +236,7 @@ namespace LabelPrinterV3.Api
                         {
                             // The barcode value comes straight from the data table, not from the
                             // substituted content text. An empty value prints no barcode at all.
-                            var barcodeValue = Convert.ToString(dataTable["#barCode#"]);
+                            var barcodeValue = Convert.ToString(dataTable["#BarCode#"]);
                             var barcodeFormatval = barcodeFormatText;
                             if (!string.IsNullOrEmpty(barcodeValue))
                             {
@@ -365,7 +365,11 @@ namespace LabelPrinterV3.Api
                     if (rowTipPrintCount == bqColNum || dataTable == dataList[dataList.Count - 1])
                     {
                         uint printNum = 1;
-                        CDFPSKDll.PTK_PrintLabel(1, printNum);
+                        int printResult = CDFPSKDll.PTK_PrintLabel(1, printNum);
+                        if (printResult != 0)
+                        {
+                            return new Tuple<bool, string>(false, "打印标签失败，代码：" + printResult);
+                        }
                         // Empties the buffer so the next row starts blank.
                         CDFPSKDll.PTK_ClearBuffer();
                         rowTipPrintCount = 1;//排版个数重置
@@ -456,7 +460,7 @@ namespace LabelPrinterV3.Api
                         gapLength = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(blackLineHeight));
                         break;
                 }
-                int lableWidth = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(bqWidth));
+                int lableWidth = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(tagWidth));
 
                 int itemDirection = 1;//标签内容旋转
                 if (bqxz == 180)
@@ -467,23 +471,26 @@ namespace LabelPrinterV3.Api
                 int rowTipPrintCount = 1;//横向跳行打印
                 foreach (var dataTable in dataList)
                 {
-                    // The buffer is cleared and the speed, darkness and label size are resent for
-                    // every item, not once per call.
-                    int clearBufferResult = WINPSKDll.PTK_ClearBuffer();
-                    logger.Info(string.Format("清空缓存结果：{0}", clearBufferResult));
-                    WINPSKDll.PTK_SetPrintSpeed(4);//设置打印速度（3、4、5、6、8、10以及12）
-                    WINPSKDll.PTK_SetDarkness(Convert.ToUInt32(density));//设置打印浓度（0-15）
-                    // The label length and gap are computed once before the loop with the same
-                    // sensor rules as the port path.
-                    WINPSKDll.PTK_SetLabelHeight(Convert.ToUInt32(lableLength), Convert.ToUInt32(gapLength), 0, false);//设置标签高度（以点或行为单位）
-                    WINPSKDll.PTK_SetLabelWidth(Convert.ToUInt32(lableWidth));//设置标签宽度（以点为单位）
+                    // The buffer is cleared and the speed, darkness and label size are resent at
+                    // the first column of each row, so the row's earlier columns stay drawn.
+                    if (rowTipPrintCount == 1)
+                    {
+                        int clearBufferResult = WINPSKDll.PTK_ClearBuffer();
+                        logger.Info(string.Format("清空缓存结果：{0}", clearBufferResult));
+                        WINPSKDll.PTK_SetPrintSpeed(4);//设置打印速度（3、4、5、6、8、10以及12）
+                        WINPSKDll.PTK_SetDarkness(Convert.ToUInt32(density));//设置打印浓度（0-15）
+                        // The label length and gap are computed once before the loop with the same
+                        // sensor rules as the port path.
+                        WINPSKDll.PTK_SetLabelHeight(Convert.ToUInt32(lableLength), Convert.ToUInt32(gapLength), 0, false);//设置标签高度（以点或行为单位）
+                        WINPSKDll.PTK_SetLabelWidth(Convert.ToUInt32(lableWidth));//设置标签宽度（以点为单位）
+                    }
 
                     //复制模板内容
                     var templateContents = ObjectUtils.Copy<List<PrinterContent>>(template.ContentList);
                     foreach (var content in templateContents)
                     {
                         //文本内容参数替换
-                        MatchCollection m2 = Regex.Matches(content.Text, "#(.*)#");
+                        MatchCollection m2 = Regex.Matches(content.Text, "#(.*?)#");
                         for (int ii = 0; ii < m2.Count; ii++)
                         {
                             var M2 = m2[ii].ToString();
@@ -507,9 +514,10 @@ namespace LabelPrinterV3.Api
                     if (template.Control.PrintBorder)
                     {
                         uint width = 4;
+                        var borderLeft = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble((rowTipPrintCount - 1) * bqWidth)) + DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(bqColLength * (rowTipPrintCount - 1)));
                         var borderWidth = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(bqWidth)) - width;
                         var borderHeight = DpiUtils.MillimetersToDots(dpi, Convert.ToDouble(bqHeight)) - width;
-                        WINPSKDll.PTK_DrawRectangle(0, 0, width, Convert.ToUInt32(borderWidth), Convert.ToUInt32(borderHeight));
+                        WINPSKDll.PTK_DrawRectangle(Convert.ToUInt32(borderLeft), 0, width, Convert.ToUInt32(borderLeft + borderWidth), Convert.ToUInt32(borderHeight));
                     }
                     //打印模板内容
                     foreach (var content in templateContents)
@@ -657,10 +665,13 @@ namespace LabelPrinterV3.Api
                     if (rowTipPrintCount == bqColNum || dataTable == dataList[dataList.Count - 1])
                     {
                         uint printNum = 1;
-                        // The result code is only logged. A failed print does not change the
-                        // returned result.
+                        // A failed print ends the job and is returned to the caller.
                         int printResult = WINPSKDll.PTK_PrintLabel(1, printNum);
                         logger.Info(string.Format("打印标签结果：{0}", printResult));
+                        if (printResult != 0)
+                        {
+                            return new Tuple<bool, string>(false, "打印标签失败，代码：" + printResult);
+                        }
                         rowTipPrintCount = 1;//排版个数重置
                         //循环打印状态
                         if (printer.PrintDelay > 0)

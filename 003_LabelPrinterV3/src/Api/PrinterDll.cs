@@ -69,5 +69,8 @@ namespace LabelPrinterV3.Api
 
         [DllImport("bpladll.dll")]
         public static extern int BPLA_ClosePrinterDriver();
+
+        [DllImport("bpladll.dll")]
+        public static extern int BPLA_CloseNetPort();
     }
 }

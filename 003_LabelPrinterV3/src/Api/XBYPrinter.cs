@@ -96,10 +96,9 @@ namespace LabelPrinterV3.Api
                         break;
                     case PortType.串口:
                         string com = printer.Data["port"];
-                        int band = 9600;
-                        // A failed parse leaves band as 0, not 9600, because TryParse overwrites
-                        // the out value.
-                        int.TryParse(printer.Data["baud"], out band);
+                        int band;
+                        // A missing or non-numeric rate falls back to 9600.
+                        if (!int.TryParse(printer.Data["baud"], out band)) band = 9600;
                         iRet = PrinterDll.BPLA_OpenComEx(com, band, 1, 3000);
                         break;
                     case PortType.并口:
@@ -195,9 +194,8 @@ namespace LabelPrinterV3.Api
                     var contentList = ObjectUtils.Copy(template.ContentList);
                     foreach (PrinterContent content in contentList)
                     {
-                        // The pattern is greedy, so two placeholders on one line match as a single
-                        // span from the first # to the last #.
-                        MatchCollection mc = Regex.Matches(content.Text, "#(.*)#");
+                        // The pattern is lazy, so each placeholder on a line is its own match.
+                        MatchCollection mc = Regex.Matches(content.Text, "#(.*?)#");
                         for (int i = 0; i < mc.Count; i++)
                         {
                             string key = mc[i].ToString();
@@ -225,10 +223,12 @@ namespace LabelPrinterV3.Api
                     {
                         var borderWidth = 4;
                         // The box is drawn inside the label: width and height in dots minus the
-                        // 4-dot border, so the outer edge stays within the label.
+                        // 4-dot border, so the outer edge stays within the label. It starts at the
+                        // label's column, like the content below.
                         var borderx = DpiUtils.MillimetersToDots(armUniPdfDpi, Convert.ToDouble(bqWidth)) - borderWidth;
                         var bordery = DpiUtils.MillimetersToDots(armUniPdfDpi, Convert.ToDouble(bqHeight)) - borderWidth;
-                        PrinterDll.BPLA_PrintBox(0, 0, borderx, bordery, borderWidth, borderWidth, 0);
+                        var borderLeft = DpiUtils.MillimetersToDots(armUniPdfDpi, Convert.ToDouble((index - 1) * bqWidth)) + DpiUtils.MillimetersToDots(armUniPdfDpi, Convert.ToDouble(columnNum * (index - 1)));
+                        PrinterDll.BPLA_PrintBox(borderLeft, 0, borderx, bordery, borderWidth, borderWidth, 0);
                     }
                     foreach (PrinterContent content in contentList)
                     {
@@ -261,7 +261,7 @@ namespace LabelPrinterV3.Api
                             string barcodeLable = Convert.ToString(data["#BarCode#"]);
                             if (barcodeType == BarcodeTypeEnum.二维码)
                             {
-                                iRet = PrinterDll.BPLA_PrintQR($"QA,{barcodeLable} 2D code",
+                                iRet = PrinterDll.BPLA_PrintQR($"QA,{barcodeLable}",
                                     Convert.ToInt32(offsetX), Convert.ToInt32(offsetY), 5, 1, 0, 25);
                             }
                             else
@@ -409,8 +409,8 @@ namespace LabelPrinterV3.Api
                 case PortType.驱动:
                     PrinterDll.BPLA_ClosePrinterDriver();
                     break;
-                // The network connection has no close call here.
                 case PortType.网口:
+                    PrinterDll.BPLA_CloseNetPort();
                     break;
                 default:
                     break;

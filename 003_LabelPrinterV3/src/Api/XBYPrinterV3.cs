@@ -248,8 +248,9 @@ namespace LabelPrinterV3.Api
                     foreach (var itemPrinterContent in curPrinterContentList)
                     {
                         // Each match includes the surrounding '#' characters, and that whole text
-                        // is the lookup key.
-                        MatchCollection matches = Regex.Matches(itemPrinterContent.Text, @"#(.*)#");
+                        // is the lookup key. The pattern is lazy, so each placeholder is its own
+                        // match.
+                        MatchCollection matches = Regex.Matches(itemPrinterContent.Text, @"#(.*?)#");
                         for (int i = 0; i < matches.Count; i++)
                         {
                             string tempParam = matches[i].ToString();
@@ -289,7 +290,7 @@ namespace LabelPrinterV3.Api
 
                         //打印边框设置参数
                         BoxPrintPara PrintPara;
-                        PrintPara.iStartX = 0;         //起始点X加0
+                        PrintPara.iStartX = DpiUtils.MillimetersToDots(printer.Dpi, Convert.ToDouble((cc - 1) * width)) + DpiUtils.MillimetersToDots(printer.Dpi, Convert.ToDouble(columnNum * (cc - 1)));         //起始点X为当前列的左边
                         PrintPara.iStartY = 0;        //起始点Y加0
                         PrintPara.iWidth = iWidth;     //宽度
                         PrintPara.iHeight = iHeight;    //高度
@@ -516,9 +517,9 @@ namespace LabelPrinterV3.Api
         {
             //二维码结构
             QRPrintPara PrintPara;
-            // The content is framed with a prefix and suffix text plus a trailing NUL before being
-            // sent to the printer.
-            string _content = $"QA,{barcode} 2D code\x0000";
+            // The content gets the "QA," prefix plus a trailing NUL before being sent to the
+            // printer.
+            string _content = $"QA,{barcode}\x0000";
 
             //二维码条码数据转换成byte数组并且分配内存写入
             byte[] bCodetem = System.Text.Encoding.Default.GetBytes(_content);
@@ -528,7 +529,7 @@ namespace LabelPrinterV3.Api
             Marshal.Copy(bCodetem, 0, IntPtrCodeData, ByteCopyNum);
             //config
             PrintPara.cCodeData = IntPtrCodeData;
-            PrintPara.iDataLen = _content.Length;
+            PrintPara.iDataLen = ByteCopyNum;
             PrintPara.iStartX = iStartX;
             PrintPara.iStartY = iStartY;
 
@@ -583,15 +584,16 @@ namespace LabelPrinterV3.Api
             {
                 case BarcodeFormat.CODE_39:
                     {
-                        CodeEna13PrintPara CodeEna13PrintPara;
-                        CodeEna13PrintPara.cCodeData = IntPtrCodeData;
-                        CodeEna13PrintPara.iStartX = iStartX;
-                        CodeEna13PrintPara.iStartY = iStartY;
-                        CodeEna13PrintPara.iType = iType;
-                        CodeEna13PrintPara.iHeight = iHeight;
-                        CodeEna13PrintPara.iNumberBase = iNumberBase;
-                        CodeEna13PrintPara.iRotate = iRotate;
-                        PrintPara = CodeEna13PrintPara;
+                        Code39PrintPara Code39PrintPara;
+                        Code39PrintPara.cCodeData = IntPtrCodeData;
+                        Code39PrintPara.iStartX = iStartX;
+                        Code39PrintPara.iStartY = iStartY;
+                        Code39PrintPara.iType = iType;
+                        Code39PrintPara.iHeight = iHeight;
+                        Code39PrintPara.iNumberBase = iNumberBase;
+                        Code39PrintPara.iNumber = iNumberBase;
+                        Code39PrintPara.iRotate = iRotate;
+                        PrintPara = Code39PrintPara;
                         iCodeType = 7;
                         break;
                     }
@@ -624,7 +626,7 @@ namespace LabelPrinterV3.Api
                         PrintPara2.iNumber = iNumberBase;
                         PrintPara2.iRotate = iRotate;
                         PrintPara = PrintPara2;
-                        iCodeType = 12;
+                        iCodeType = 15;
 
                         break;
                     }

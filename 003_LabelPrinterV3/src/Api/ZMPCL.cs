@@ -69,7 +69,7 @@ namespace LabelPrinterV3.Api
         /// <param name="id_name">用户自定义</param>
         /// <param name="data">要打印的内容, unicode 字符</param>
         /// <returns></returns>
-        [DllImport("ZMPCL.dll")]
+        [DllImport("ZMPCL.dll", CharSet = CharSet.Unicode)]
         public static extern int ZM_DrawTextTrueTypeW
         (
         int x,

@@ -125,10 +125,10 @@ namespace LabelPrinterV3.Api
                 // labels of 40 mm with 2 mm gaps gives 40*3 + 2*2 = 124 mm.
                 decimal totalWidth = labelWidth * perRowMax + colMargin * (perRowMax - 1);
 
-                // Port 255 lets the driver pick a port. A nonzero return is treated as failure
-                // here.
+                // Port 255 lets the driver pick a port. OpenPort returns 1 when connected; any
+                // other return is treated as failure here.
                 int bOpenResult = ZMPCL.OpenPort(255);
-                if (bOpenResult != 0)
+                if (bOpenResult != 1)
                 {
                     return new Tuple<bool, string>(false, "打印机端口打开失败，代码：" + bOpenResult);
                 }
@@ -149,7 +149,7 @@ namespace LabelPrinterV3.Api
                         break;
                 }
                 ZMPCL.ZM_SetLabelHeight(Convert.ToUInt32(labelHeightDot), Convert.ToUInt32(sensorLengthDot));
-                ZMPCL.ZM_SetLabelWidth(Convert.ToUInt32(DpiUtils.MillimetersToDots(printerDpi, Convert.ToDouble(labelWidth))));
+                ZMPCL.ZM_SetLabelWidth(Convert.ToUInt32(DpiUtils.MillimetersToDots(printerDpi, Convert.ToDouble(totalWidth))));
                 // The driver's rotation codes are 1 for 90 degrees and 3 for 270 degrees. A
                 // 180-degree paper direction flips the text rotation.
                 int rotation = 1;
@@ -165,9 +165,8 @@ namespace LabelPrinterV3.Api
                     List<PrinterContent> cloneList = ObjectUtils.Copy<List<PrinterContent>>(template.ContentList);
                     foreach (PrinterContent c in cloneList)
                     {
-                        // The pattern is greedy, so "#A# and #B#" is captured as one match running
-                        // from the first # to the last.
-                        MatchCollection matches = Regex.Matches(c.Text, @"#(.*)#");
+                        // The pattern is lazy, so "#A# and #B#" gives one match per placeholder.
+                        MatchCollection matches = Regex.Matches(c.Text, @"#(.*?)#");
                         for (int i = 0; i < matches.Count; i++)
                         {
                             string element = matches[i].ToString();
@@ -189,14 +188,14 @@ namespace LabelPrinterV3.Api
                             }
                         }
                     }
-                    // The border is drawn only at the origin of the label, not once per column
-                    // slot.
+                    // The border is drawn at the left edge of the current column slot.
                     if (printBorder)
                     {
                         uint x0 = 4;
+                        long left = DpiUtils.MillimetersToDots(printerDpi, Convert.ToDouble((dataIndex - 1) * labelWidth)) + DpiUtils.MillimetersToDots(printerDpi, Convert.ToDouble(colMargin * (dataIndex - 1)));
                         long dx1 = DpiUtils.MillimetersToDots(printerDpi, Convert.ToDouble(labelWidth)) - x0;
                         long dy1 = DpiUtils.MillimetersToDots(printerDpi, Convert.ToDouble(labelHeight)) - x0;
-                        ZMPCL.ZM_DrawRectangle(0, 0, x0, Convert.ToUInt32(dx1), Convert.ToUInt32(dy1));
+                        ZMPCL.ZM_DrawRectangle(Convert.ToUInt32(left), 0, x0, Convert.ToUInt32(left + dx1), Convert.ToUInt32(dy1));
                     }
                     foreach (PrinterContent content in cloneList)
                     {
