@@ -85,7 +85,8 @@ namespace BarcodeScale
                     _timer.Enabled = false;
 
                     // downloadError still holds the failures of the last pass. A non-empty
-                    // dictionary here means EndDownload gave up after the retry limit.
+                    // dictionary here means EndDownload gave up after the retry limit, or the
+                    // pass threw.
                     if (downloadError != null && downloadError.Count > 0)
                     {
                         // BeginInvoke needs a window handle. If the control is already disposed or
@@ -257,6 +258,10 @@ namespace BarcodeScale
                     isDownloading = true;
                 }
             }
+            else
+            {
+                return;
+            }
 
             // Fresh result sets for this pass. Without this, errors from a previous attempt would
             // make a successful retry look failed.
@@ -415,8 +420,9 @@ namespace BarcodeScale
             {
                 ShowMsg("下载器发生异常");
                 base.LOGGER.Error(ex, "下载器发生异常");
-                _timer.Stop();
-                _timer.Enabled = false;
+                // Reported by the next tick as a failed download.
+                AddDownloadError("下载器发生异常", new DownloadNotify());
+                isFinished = true;
             }
         }
 
@@ -565,6 +571,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "比较获取待更新的数据发生异常");
+                throw;
             }
 
             return list;
@@ -783,6 +790,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -841,6 +849,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -899,6 +908,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -957,6 +967,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1017,6 +1028,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1075,6 +1087,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1104,6 +1117,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1131,6 +1145,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1189,6 +1204,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1247,6 +1263,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1328,6 +1345,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1417,6 +1435,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1475,6 +1494,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1533,6 +1553,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1591,6 +1612,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1649,6 +1671,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1707,6 +1730,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1734,6 +1758,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1761,6 +1786,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1788,6 +1814,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1815,6 +1842,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1842,6 +1870,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1869,6 +1898,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1896,6 +1926,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1923,6 +1954,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1950,6 +1982,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -1978,6 +2011,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -2036,6 +2070,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -2094,6 +2129,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -2152,6 +2188,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -2210,6 +2247,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -2268,6 +2306,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -2326,6 +2365,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -2384,6 +2424,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -2536,6 +2577,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -2671,6 +2713,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -2738,6 +2781,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -2803,6 +2847,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -2938,6 +2983,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -2996,6 +3042,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -3054,6 +3101,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 
@@ -3112,6 +3160,7 @@ namespace BarcodeScale
             catch (Exception ex)
             {
                 LOGGER.Error(ex, "下载{0}发生异常", msg);
+                AddDownloadError(msg, new DownloadNotify());
             }
         }
 

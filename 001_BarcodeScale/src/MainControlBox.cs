@@ -45,13 +45,16 @@ namespace BarcodeScale
             lblStoreInfo.MouseUp += TextMouseUp;
         }
 
+        // Moves and releases are shifted by the label's Location like presses (below).
         private void TextMouseUp(object sender, MouseEventArgs e)
         {
-            OnMouseUp(e);
+            var lb = (Control)sender;
+            OnMouseUp(new MouseEventArgs(e.Button, e.Clicks, e.X + lb.Left, e.Y + lb.Top, e.Delta));
         }
         private void TextMouseMove(object sender, MouseEventArgs e)
         {
-            OnMouseMove(e);
+            var lb = (Control)sender;
+            OnMouseMove(new MouseEventArgs(e.Button, e.Clicks, e.X + lb.Left, e.Y + lb.Top, e.Delta));
         }
         /// <summary>
         /// Only LabelX senders are forwarded. The label's Location is added so the host gets

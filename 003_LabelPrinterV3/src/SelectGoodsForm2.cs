@@ -109,13 +109,14 @@ namespace LabelPrinterV3
                     node = new TreeNode();
                     // The first root row only creates the "全部品类" node. That node's Name is empty,
                     // so the recursive call passes an empty parent value and binds all root
-                    // categories beneath it.
+                    // categories beneath it, the other root rows included.
                     if (top_Node == null && firstInter)
                     {
                         node.Text = "全部品类";
                         treeView.Nodes.Add(node);
                         firstInter = false;
                         Bind_Tv(treeView, dt, null, node.Name, id, pid, text, node);
+                        break;
                     }
                     else if (p_Node == null)
                     {
@@ -204,8 +205,8 @@ namespace LabelPrinterV3
                 if (WeightJinPrice == true && weightFlag == 1 && weightWay == 1)
                 {
                     // 如果【斤价】为真，则价格要除以2
-                    productDataGridView.Rows[index].Cells["salePrice"].Value = DecimalUtils.ToRound(Convert.ToDecimal(selectCells["salePrice"].Value) / 2, 2);
-                    productDataGridView.Rows[index].Cells["vipPrice"].Value = DecimalUtils.ToRound(Convert.ToDecimal(selectCells["vipPrice"].Value) / 2, 2);
+                    productDataGridView.Rows[index].Cells["salePrice"].Value = DecimalUtils.ToRound(Utils.StringUtils.GetDecimal(selectCells["salePrice"].Value) / 2, 2);
+                    productDataGridView.Rows[index].Cells["vipPrice"].Value = DecimalUtils.ToRound(Utils.StringUtils.GetDecimal(selectCells["vipPrice"].Value) / 2, 2);
 
                     productDataGridView.Rows[index].Cells["unitName"].Value = "市斤";
                 }
@@ -213,8 +214,8 @@ namespace LabelPrinterV3
                 {
                     // Prices that are not halved are still rounded to 2 decimals so both branches
                     // store values of the same kind.
-                    productDataGridView.Rows[index].Cells["salePrice"].Value = DecimalUtils.ToRound(Convert.ToDecimal(selectCells["salePrice"].Value), 2);
-                    productDataGridView.Rows[index].Cells["vipPrice"].Value = DecimalUtils.ToRound(Convert.ToDecimal(selectCells["vipPrice"].Value), 2);
+                    productDataGridView.Rows[index].Cells["salePrice"].Value = DecimalUtils.ToRound(Utils.StringUtils.GetDecimal(selectCells["salePrice"].Value), 2);
+                    productDataGridView.Rows[index].Cells["vipPrice"].Value = DecimalUtils.ToRound(Utils.StringUtils.GetDecimal(selectCells["vipPrice"].Value), 2);
 
                     productDataGridView.Rows[index].Cells["unitName"].Value = selectCells["unitName"].Value;
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using CloudApi;
 using EPOS.Common;
@@ -93,6 +94,26 @@ namespace BarcodeScale.Tests
             Assert.Equal("果园鲜", Scalar<string>("select name from pos_product_brand where id = 'B01'"));
             Assert.NotEqual(oldVersion, Scalar<string>("select version from pos_data_version where dataType = 'ProductBrandDownload'"));
             Assert.Equal(0L, Scalar<long>("select count(*) from pos_product where id = 'P01'"));
+
+            // Local versions that can't be read fail the pass instead of finding nothing to update.
+            using (var db = Global.Instance.OpenDataBase)
+            {
+                db.Execute("drop table pos_data_version");
+            }
+            using (var form = new DownloadForm())
+            {
+                Assert.Equal(1, RunCancellingDialogs(form));
+                Assert.Equal(DialogResult.Cancel, form.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void TickDuringAPassStartsNoOther()
+        {
+            var control = new DownloadControl();
+            typeof(DownloadControl).GetField("isDownloading", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, true);
+            Call(control, "StartDownload");
+            Assert.Null(Field<object>(control, "downloadError"));
         }
 
         [Fact]

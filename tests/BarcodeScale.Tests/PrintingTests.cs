@@ -217,6 +217,17 @@ namespace BarcodeScale.Tests
             Assert.Contains("TEXT 24,24,\"TSS24.BF2\",0,1,1,\"品名:洗洁精\"", text);
             Assert.Contains("BARCODE 22,141,\"EAN13\",50.0,1,0,1,4,\"6901234567892\"", text);
             Assert.Contains("\"品名:香蕉\"", text);
+
+            // A row the serial job cannot send (its image is missing) fails the job.
+            var printer = new LabelPrinterV3.Entity.PrinterObject { PortType = PortType.串口 };
+            var row = new LabelPrinterV3.Entity.PrintContent { Format = LabelPrinterV3.Entity.RowFormat.Bitmap, BitmapFile = "missing.bmp" };
+            Assert.False(PrinterUtils.PrintContent(printer, new List<LabelPrinterV3.Entity.PrintContent> { row }).Item1);
+        }
+
+        [Fact]
+        public void TextWrappedNarrowerThanAWideCharacterTakesOneCharacterALine()
+        {
+            Assert.Equal(new[] { "中", "文" }, StringUtils.GetStringSplit("中文", 1));
         }
 
         [Fact]

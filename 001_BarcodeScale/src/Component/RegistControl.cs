@@ -147,7 +147,7 @@ namespace BarcodeScale.Component
                                     var posApiInfo = new EPOS.Entity.Apis
                                     {
                                         TenantId = authc.TenantId,
-                                        ApiType = EPOS.Entity.ApiType.OTHER.ToString(),
+                                        ApiType = EPOS.Entity.ApiType.Business.ToString(),
                                         AppKey = response.Data.AppKey,
                                         AppSecret = response.Data.AppSecret,
                                         Locale = "zh-CN",

@@ -21,8 +21,8 @@ namespace BarcodeScale.Core.Utils
 
         private static InitUtils _instance;
         /// <summary>
-        /// Lazy singleton; the null check is not repeated inside the lock, so two first callers can
-        /// each create an instance.
+        /// Lazy singleton; the null check is repeated inside the lock, so two first callers get
+        /// the same instance.
         /// </summary>
         public static InitUtils Instance
         {
@@ -32,7 +32,8 @@ namespace BarcodeScale.Core.Utils
                 {
                     lock (_lock)
                     {
-                        _instance = new InitUtils();
+                        if (_instance == null)
+                            _instance = new InitUtils();
                     }
                 }
                 return _instance;

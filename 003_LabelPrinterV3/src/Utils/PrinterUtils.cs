@@ -130,6 +130,7 @@ namespace LabelPrinterV3.Utils
             catch (Exception ex)
             {
                 logger.Error(ex, "串口打印异常");
+                throw;
             }
             finally
             {
@@ -148,7 +149,7 @@ namespace LabelPrinterV3.Utils
         private static void OpenSerialPort(PrinterObject pobj, List<PrintContent> content)
         {
             // This is the ByPosDll serial path for every serial brand except the one sent to
-            // OpenSerialPort2. Exceptions are logged here rather than passed up to PrintContent.
+            // OpenSerialPort2. Exceptions are logged here and passed up to PrintContent.
             try
             {
 
@@ -240,6 +241,7 @@ namespace LabelPrinterV3.Utils
             catch (Exception ex)
             {
                 logger.Error(ex, "串口打印异常");
+                throw;
             }
             finally
             {

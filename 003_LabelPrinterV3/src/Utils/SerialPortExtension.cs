@@ -28,12 +28,12 @@ namespace LabelPrinterV3.Utils
                 try
                 {
                     // ReceivedBytes keeps the length taken from BytesToRead. Any bytes Read did
-                    // not fill stay 0, and all of them stay 0 if it threw.
+                    // not fill stay 0; a read that threw hands nothing on.
                     sp.Read(receiveData, 0, recCount);              //接收字节数组
                 }
                 catch (Exception)
                 {
-
+                    return;
                 }
                 SerialPortEventArgs args = new SerialPortEventArgs();
                 args.ReceivedBytes = receiveData;
@@ -71,7 +71,7 @@ namespace LabelPrinterV3.Utils
         {
             if (sp.IsOpen)   //如果串口已连接则关闭连接
             {
-                Close();     //关闭当前串口
+                CloseSpThread();     //关闭当前串口(在本线程关完再改设置)
             }
             sp.PortName = portName;
             // These setters run before the try, so a bad baud or data-bit string throws out of

@@ -374,9 +374,9 @@ namespace LabelPrinterV3.Utils
             }
             catch (Exception ex)
             {
-                // An exception here leaves isAllSuccess unchanged, so a crash partway can still
-                // report success with a partial list.
+                // A crash partway reports failure, so the partial list is not taken as complete.
                 logger.Error(ex, "下载门店商品异常");
+                isAllSuccess = false;
             }
             return new Tuple<bool, List<StoreProduct>>(isAllSuccess, cache);
         }

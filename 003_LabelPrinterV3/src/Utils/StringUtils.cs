@@ -43,7 +43,7 @@ namespace LabelPrinterV3.Utils
             //求字符串的长度
             int col = GetPrintStringLength(str);
             //不足补齐
-            return str + BuildSpace(length - col);
+            return str + BuildSpace(length - col, reStr);
         }
         /// <summary>
         /// 求打印字符串长度，中文2个，英文数字1个
@@ -84,8 +84,9 @@ namespace LabelPrinterV3.Utils
         public static List<string> GetStringSplit(string str, int maxLength)
         {
             // Cuts by print width: "ab中文cd" with maxLength 4 gives "ab中" and "文cd". An empty
-            // string gives one empty chunk.
+            // string or null gives one empty chunk.
             List<string> list = new List<string>();
+            str = str ?? "";
             int start = 0;          
             while(true){
                 int lenght = GetCompleteStringLength(str, start, maxLength);
@@ -121,10 +122,10 @@ namespace LabelPrinterV3.Utils
                 if (Regex.IsMatch(str[i].ToString(), pattern))
                 {
                     // A wide character that would pass the limit is left for the next chunk, so
-                    // "a中" with length 2 returns 1.
+                    // "a中" with length 2 returns 1; one that passes it alone is taken alone.
                     if ((len + 2) > length)
                     {
-                        return i;
+                        return i > 0 ? i : 1;
                     }
                     len += 2;
                 }
@@ -161,9 +162,11 @@ namespace LabelPrinterV3.Utils
         public static decimal GetDecimal(object obj, decimal defaulVale)
         {
             decimal ret = defaulVale;
-            // TryParse writes 0 on failure, so defaulVale comes back only for null; a non-numeric
-            // value gives 0.
-            decimal.TryParse(obj != null ? obj.ToString() : defaulVale.ToString(), out ret);
+            // TryParse writes 0 on failure, so defaulVale is put back for a value that does not parse.
+            if (!decimal.TryParse(obj != null ? obj.ToString() : defaulVale.ToString(), out ret))
+            {
+                ret = defaulVale;
+            }
             return ret;
         }
         /// <summary>
@@ -178,9 +181,12 @@ namespace LabelPrinterV3.Utils
         public static int GetInt(object obj, int defaulVale)
         {
             int ret = defaulVale;
-            // This follows the same rule as GetDecimal: defaulVale only for null, and 0 for text
-            // that does not parse.
-            int.TryParse(obj != null ? obj.ToString() : defaulVale.ToString(), out ret);
+            // This follows the same rule as GetDecimal: defaulVale for null and for text that does
+            // not parse.
+            if (!int.TryParse(obj != null ? obj.ToString() : defaulVale.ToString(), out ret))
+            {
+                ret = defaulVale;
+            }
             return ret;
         }
     }

@@ -61,7 +61,7 @@ namespace EPOS.Common.Utils
         }
 
         /// <summary>
-        /// 取一个接口：先取该类型的授权，没有时用已有的任一授权(注册只保存OTHER)，轮流使用；
+        /// 取一个接口：先取该类型的授权，没有时用已有的任一授权(注册只保存OTHER和Business)，轮流使用；
         /// 注册前没有授权，只有地址
         /// </summary>
         public OpenApi NextApi(ApiType type)
