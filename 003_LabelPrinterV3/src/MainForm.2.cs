@@ -130,8 +130,10 @@ namespace LabelPrinterV3
                 }
             };
 
-            var frm = new SelectAdjustPriceOrder(selectedStoreId, unknow);
-            frm.ShowDialog();
+            using (var frm = new SelectAdjustPriceOrder(selectedStoreId, unknow))
+            {
+                frm.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -140,7 +142,7 @@ namespace LabelPrinterV3
         /// </summary>
         private void BtnPurchaseReceiptTicket_Click(object sender, EventArgs e)
         {
-            var frm = new PurchaseReceiptOrder(args =>
+            using (var frm = new PurchaseReceiptOrder(args =>
             {
                 var data = args.Data as Tuple<PurchaseReceiptTicketResponse, List<PurchaseReceiptTicketDetailResponse>>;
                 if (data != null)
@@ -188,8 +190,10 @@ namespace LabelPrinterV3
                     }
                     ResetEmptyRow();
                 }
-            });
-            frm.ShowDialog();
+            }))
+            {
+                frm.ShowDialog();
+            }
         }
 
         private void BtnPromotion_Click(object sender, EventArgs e)
@@ -293,8 +297,6 @@ namespace LabelPrinterV3
                                                 {
                                                     discountPrice = product.MinPrice;
                                                 }
-                                                product.SpecialPrice = discountPrice;
-                                                product.SpecialPriceLimitDateDesc = ticket.ValidDateDesc;
 
                                                 // specialProducts holds each SpecId at most once, so
                                                 // a product priced again by a later promotion is not
@@ -310,6 +312,8 @@ namespace LabelPrinterV3
                                                 }
                                                 else
                                                 {
+                                                    product.SpecialPrice = discountPrice;
+                                                    product.SpecialPriceLimitDateDesc = ticket.ValidDateDesc;
                                                     specialProducts.Add(product);
                                                 }
                                             }
@@ -334,8 +338,6 @@ namespace LabelPrinterV3
                                                         // 少于保底价，取保底价
                                                         discountPrice = product.MinPrice;
                                                     }
-                                                    product.SpecialPrice = discountPrice;
-                                                    product.SpecialPriceLimitDateDesc = ticket.ValidDateDesc;
 
                                                     var copy = specialProducts.FirstOrDefault(x => x.SpecId == product.SpecId);
                                                     if (copy != null)
@@ -348,6 +350,8 @@ namespace LabelPrinterV3
                                                     }
                                                     else
                                                     {
+                                                        product.SpecialPrice = discountPrice;
+                                                        product.SpecialPriceLimitDateDesc = ticket.ValidDateDesc;
                                                         specialProducts.Add(product);
                                                     }
                                                 }
@@ -373,8 +377,6 @@ namespace LabelPrinterV3
                                                         // 少于保底价，取保底价
                                                         discountPrice = product.MinPrice;
                                                     }
-                                                    product.SpecialPrice = discountPrice;
-                                                    product.SpecialPriceLimitDateDesc = ticket.ValidDateDesc;
 
                                                     var copy = specialProducts.FirstOrDefault(x => x.SpecId == product.SpecId);
                                                     if (copy != null)
@@ -387,6 +389,8 @@ namespace LabelPrinterV3
                                                     }
                                                     else
                                                     {
+                                                        product.SpecialPrice = discountPrice;
+                                                        product.SpecialPriceLimitDateDesc = ticket.ValidDateDesc;
                                                         specialProducts.Add(product);
                                                     }
                                                 }
@@ -411,8 +415,6 @@ namespace LabelPrinterV3
                                                 // 少于保底价，取保底价
                                                 discountPrice = product.MinPrice;
                                             }
-                                            product.SpecialPrice = discountPrice;
-                                            product.SpecialPriceLimitDateDesc = ticket.ValidDateDesc;
 
                                             var copy = specialProducts.FirstOrDefault(x => x.SpecId == product.SpecId);
                                             if (copy != null)
@@ -425,6 +427,8 @@ namespace LabelPrinterV3
                                             }
                                             else
                                             {
+                                                product.SpecialPrice = discountPrice;
+                                                product.SpecialPriceLimitDateDesc = ticket.ValidDateDesc;
                                                 specialProducts.Add(product);
                                             }
                                         }
@@ -446,8 +450,6 @@ namespace LabelPrinterV3
                                                 {
                                                     discountPrice = product.MinPrice;
                                                 }
-                                                product.SpecialPrice = discountPrice;
-                                                product.SpecialPriceLimitDateDesc = ticket.ValidDateDesc;
 
                                                 var copy = specialProducts.FirstOrDefault(x => x.SpecId == product.SpecId);
                                                 if (copy != null)
@@ -460,6 +462,8 @@ namespace LabelPrinterV3
                                                 }
                                                 else
                                                 {
+                                                    product.SpecialPrice = discountPrice;
+                                                    product.SpecialPriceLimitDateDesc = ticket.ValidDateDesc;
                                                     specialProducts.Add(product);
                                                 }
                                             }
@@ -491,8 +495,6 @@ namespace LabelPrinterV3
                                                             // 少于保底价，取保底价
                                                             discountPrice = product.MinPrice;
                                                         }
-                                                        product.SpecialPrice = discountPrice;
-                                                        product.SpecialPriceLimitDateDesc = ticket.ValidDateDesc;
 
                                                         var copy = specialProducts.FirstOrDefault(x => x.SpecId == product.SpecId);
                                                         if (copy != null)
@@ -505,6 +507,8 @@ namespace LabelPrinterV3
                                                         }
                                                         else
                                                         {
+                                                            product.SpecialPrice = discountPrice;
+                                                            product.SpecialPriceLimitDateDesc = ticket.ValidDateDesc;
                                                             specialProducts.Add(product);
                                                         }
                                                     }
@@ -573,13 +577,12 @@ namespace LabelPrinterV3
 
             if (ticket.StartTime.CompareTo(ticket.EndTime) > 0)
             {
-                // The overnight window is anchored on the activity date. It opens at StartTime
-                // that day and closes at EndTime the next day. Example: with 22:00 to 02:00 and an
-                // activity time of 23:30, the window is 22:00 that day to 02:00 the following day,
-                // so the check passes.
+                // The overnight window is open from StartTime to midnight and from midnight to
+                // EndTime on the activity date, so only the gap between EndTime and StartTime
+                // fails. Example: with 22:00 to 02:00, both 23:30 and 01:30 pass, 12:00 fails.
                 var startDate = Convert.ToDateTime(string.Format("{0} {1}", activityDate.ToString("yyyy-MM-dd"), ticket.StartTime));
-                var endDate = Convert.ToDateTime(string.Format("{0} {1}", activityDate.AddDays(1).ToString("yyyy-MM-dd"), ticket.EndTime));
-                if (activityDate.CompareTo(startDate) < 0 || activityDate.CompareTo(endDate) > 0)
+                var endDate = Convert.ToDateTime(string.Format("{0} {1}", activityDate.ToString("yyyy-MM-dd"), ticket.EndTime));
+                if (activityDate.CompareTo(startDate) < 0 && activityDate.CompareTo(endDate) > 0)
                 {
                     return false;
                 }

@@ -746,6 +746,7 @@ namespace LabelPrinterV3
             catch (Exception ex)
             {
                 logger.Error(ex, "打印异常");
+                throw;
             }
         }
 
@@ -804,8 +805,8 @@ namespace LabelPrinterV3
         }
 
         /// <summary>
-        /// Returns false only when the service reports failure. An exception is swallowed and
-        /// leaves success true, so printing goes ahead.
+        /// Returns false when the service reports failure or the call throws, so nothing is
+        /// printed.
         /// </summary>
         private bool UpdateProductPriceLabelPrintNum(List<long> tickets)
         {
@@ -819,8 +820,10 @@ namespace LabelPrinterV3
                     success = false;
                 }
             }
-            catch(Exception)
+            catch(Exception ex)
             {
+                logger.Error(ex, "更新价签打印次数异常");
+                success = false;
             }
             return success;
         }

@@ -105,7 +105,8 @@ namespace LabelPrinterV3
         /// <summary>
         /// Sends commands one row of labels at a time. Each item fills the next column, and a row
         /// is sent once it holds labelColumnNum items or the last item is reached. An empty
-        /// dataList sends nothing. Any exception is only logged, and rows not yet sent are skipped.
+        /// dataList sends nothing. Any exception is logged and passed on to the caller, and rows
+        /// not yet sent are skipped.
         /// </summary>
         private void PrintByCmd(PrinterTemplate template, List<Hashtable> dataList, PrinterObject printer)
         {
@@ -176,10 +177,10 @@ namespace LabelPrinterV3
                     foreach (PrinterContent printerContent in contentList)
                     {
                         //text
-                        MatchCollection mc = Regex.Matches(printerContent.Text, @"#(.*)#");
+                        MatchCollection mc = Regex.Matches(printerContent.Text, @"#(.*?)#");
                         // Contents are copied per item because Text is replaced in place. The
-                        // pattern is greedy, so a text with two placeholders yields one match
-                        // running from the first # to the last.
+                        // pattern is lazy, so a text with two placeholders yields one match per
+                        // placeholder.
                         for (int i = 0; i < mc.Count; i++)
                         {
                             var key = mc[i].ToString();
@@ -422,6 +423,7 @@ namespace LabelPrinterV3
             catch (Exception ex)
             {
                 logger.Error(ex, "指令打印异常");
+                throw;
             }
         }
         #endregion

@@ -145,10 +145,8 @@ namespace LabelPrinterV3
                     List<PrinterContent> printTemplateList = ObjectUtils.Copy(template.ContentList);//要打印的元素进行深拷贝，防止影响全局数据
                     foreach (var item in printTemplateList)
                     {
-                        // The pattern is greedy, so a match runs from the first to the last # on a
-                        // line. It equals a single "#Key#" only when that line holds one
-                        // placeholder.
-                        var paramStrMat = Regex.Matches(item.Text, "#(.*)#");
+                        // The pattern is lazy, so each "#Key#" on a line is a match of its own.
+                        var paramStrMat = Regex.Matches(item.Text, "#(.*?)#");
                         for (var i = 0; i < paramStrMat.Count; i++)
                         {
                             string oldText = paramStrMat[i].ToString();
@@ -202,8 +200,8 @@ namespace LabelPrinterV3
                             switch (Dot_BQXZ)
                             {
                                 case 90:
-                                    a_temY = (Dot_Height * (dangqian - 1) + Dot_RowLength * (dangqian - 1)) * -1;
-                                    a_temX = Dot_Width * (s - 1) + Dot_ColumnLength * (s - 1);
+                                    a_temY = (Dot_Height * (dangqian - 1) + Dot_ColumnLength * (dangqian - 1)) * -1;
+                                    a_temX = Dot_Width * (s - 1) + Dot_RowLength * (s - 1);
                                     break;
                                 case 180:
                                     a_temX = a_temX * -1;
@@ -211,8 +209,8 @@ namespace LabelPrinterV3
 
                                     break;
                                 case 270:
-                                    a_temX = (Dot_Height * (dangqian - 1) + Dot_RowLength * (dangqian - 1));
-                                    a_temY = ((Dot_Width * (s - 1) + Dot_ColumnLength * (s - 1))) * -1;
+                                    a_temY = (Dot_Height * (dangqian - 1) + Dot_ColumnLength * (dangqian - 1));
+                                    a_temX = ((Dot_Width * (s - 1) + Dot_RowLength * (s - 1))) * -1;
                                     break;
                             }
 
@@ -250,10 +248,11 @@ namespace LabelPrinterV3
                                     temY = tem.Y - (dangqian - 1) * Dot_Height - Dot_ColumnLength * (dangqian - 1);
                                     break;
                                 case 180:
-                                    temX = temX * -1;
+                                    // The zoomed terms cancel, so X and Y reduce to tem.X and
+                                    // tem.Y minus the column and row offsets, with no zoom applied;
+                                    // X is then moved by the row gap.
+                                    temX = (temX - tem.X - tem.X * temZoom) * -1;
                                     temX = temX + Dot_RowLength;
-                                    // The zoomed term cancels, so Y reduces to tem.Y minus the row
-                                    // offset, with no zoom applied.
                                     temY = (temY - tem.Y - tem.Y * (int)temZoom) * -1;
                                     break;
                                 case 270:
@@ -291,8 +290,10 @@ namespace LabelPrinterV3
                                 // page keeps printing.
                                 try
                                 {
-                                    Bitmap map = writer.Write(tempValue);
-                                    e.Graphics.DrawImage(map, new Point(temX, temY));
+                                    using (Bitmap map = writer.Write(tempValue))
+                                    {
+                                        e.Graphics.DrawImage(map, new Point(temX, temY));
+                                    }
                                 }
                                 catch (Exception ex)
                                 {
@@ -365,8 +366,10 @@ namespace LabelPrinterV3
 
                                 try
                                 {
-                                    Bitmap map = writer.Write(tempValue);
-                                    e.Graphics.DrawImage(map, new Point(temX, temY));
+                                    using (Bitmap map = writer.Write(tempValue))
+                                    {
+                                        e.Graphics.DrawImage(map, new Point(temX, temY));
+                                    }
                                 }
                                 catch (Exception ex)
                                 {
@@ -434,8 +437,10 @@ namespace LabelPrinterV3
                                 writer.Options = options;
                                 try
                                 {
-                                    Bitmap map = writer.Write(tempValue);
-                                    e.Graphics.DrawImage(map, new Point(temX, temY));
+                                    using (Bitmap map = writer.Write(tempValue))
+                                    {
+                                        e.Graphics.DrawImage(map, new Point(temX, temY));
+                                    }
                                 }
                                 catch (Exception ex)
                                 {

@@ -391,7 +391,7 @@ namespace LabelPrinterV3
                 }
                 //获取下载链接
                 var downloadResult = BarcodePrinterUtils.GetInstallUrl(current);
-                if (downloadResult != null && !downloadResult.Item1)
+                if (downloadResult == null || !downloadResult.Item1)
                 {
                     MessageBox.Show(this, "不支持在线安装");
                     return;
@@ -418,6 +418,7 @@ namespace LabelPrinterV3
                 };
                 client.DownloadFileCompleted += (s, args) =>
                 {
+                    client.Dispose();
                     if (args.Error != null)
                     {
                         string errorMsg = string.Format("条码打印机安装文件下载失败，发生了下面的错误：\r\n{0}", args.Error.Message);

@@ -348,8 +348,10 @@ namespace LabelPrinterV3
                     ResetEmptyRow();
                 }
             };
-            Forms.SelectPromotionTicket modifyPwdForm = new Forms.SelectPromotionTicket(this.selectedStoreId, action);
-            modifyPwdForm.ShowDialog();
+            using (Forms.SelectPromotionTicket modifyPwdForm = new Forms.SelectPromotionTicket(this.selectedStoreId, action))
+            {
+                modifyPwdForm.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -438,8 +440,10 @@ namespace LabelPrinterV3
                     ResetEmptyRow();
                 }
             };
-            Forms.SelectProductPriceLabelForm modifyPwdForm = new Forms.SelectProductPriceLabelForm(this.selectedStoreId, action);
-            modifyPwdForm.ShowDialog();
+            using (Forms.SelectProductPriceLabelForm modifyPwdForm = new Forms.SelectProductPriceLabelForm(this.selectedStoreId, action))
+            {
+                modifyPwdForm.ShowDialog();
+            }
 
         }
         /// <summary>

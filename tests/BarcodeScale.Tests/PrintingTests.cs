@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -134,6 +136,26 @@ namespace BarcodeScale.Tests
             Get<CheckBoxX>("cbxPrinterTypeDriver").Checked = true;
             var images = PrintToPdf();
             Assert.Equal(new[] { "1", "2" }, images.Select(i => i[0]));
+
+            // turned 180 degrees, 品名 moved 40 to the right stays on the label: the page drawn on
+            // a bitmap twice the label's width (hundredths of an inch) has nothing right of it
+            Get<CheckBoxX>("cbxXz180").Checked = true;
+            Get<Control>("textBoxExt1").Location = new Point(40, 4);
+            Call(form, "PrintDocument1_BeginPrint2", null, new PrintEventArgs());
+            var width = (int)Call(form, "MM2in100", Get<NumericUpDown>("labelWidthCom").Value);
+            var height = (int)Call(form, "MM2in100", Get<NumericUpDown>("labelHeightCom").Value);
+            using (var bmp = new Bitmap(width * 2, height))
+            {
+                using (var g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.White);
+                    var page = new PageSettings { PaperSize = new PaperSize("custom", width, height) };
+                    Call(form, "PrintDocument1_PrintPage2", null, new PrintPageEventArgs(g, new Rectangle(0, 0, width, height), new Rectangle(0, 0, width, height), page));
+                }
+                Func<int, int, int> dark = (from, to) => Enumerable.Range(from, to - from).Sum(x => Enumerable.Range(0, height).Count(y => bmp.GetPixel(x, y).GetBrightness() < 0.5f));
+                Assert.True(dark(0, width) > 100, "dark pixels on the label: " + dark(0, width));
+                Assert.Equal(0, dark(width, width * 2));
+            }
         }
 
         [Fact]
@@ -211,10 +233,13 @@ namespace BarcodeScale.Tests
         {
             LabelPrinter("通用", "串口");
             Select("cbxComPort", "COM2");
+            // a text with two placeholders gets both filled
+            Get<Control>("textBoxExt18").Text = "#品名#:#零售价#";
             Print();
             var text = Captured();
             Assert.Contains("[POSDLL.dll COM2] POS_Open name=\"COM2\" baud=9600 data=8 stop=0 parity=0 type=3", text);
             Assert.Contains("TEXT 24,24,\"TSS24.BF2\",0,1,1,\"品名:洗洁精\"", text);
+            Assert.Contains("\"洗洁精:9.9", text);
             Assert.Contains("BARCODE 22,141,\"EAN13\",50.0,1,0,1,4,\"6901234567892\"", text);
             Assert.Contains("\"品名:香蕉\"", text);
         }

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using CloudApi;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.SuperGrid;
+using DevComponents.Editors.DateTimeAdv;
 using EPOS.Common;
 using EPOS.Common.Utils;
 using EPOS.Entity;
@@ -156,6 +157,10 @@ namespace BarcodeScale.Tests
         [Fact]
         public void PurchaseReceiptAddsReceivedQuantitiesAndKeepsPromotionPrices()
         {
+            // A later promotion of 香蕉 at a higher price (5.50) than CX20240301's 4.99.
+            SqliteUtils.Execute("insert into pos_promotion_ticket (id, tenantId, sn, type, startDate, endDate, startTime, endTime, onlyMemberFlag, dayType) values ('PT03', '1001', 'CX20240401', 'p_t_s_zjtj', '2024-04-01', '2099-12-31', '00:00', '23:59', 0, 'N')");
+            SqliteUtils.Execute("insert into pos_promotion_product (id, tenantId, ticketId, specId, discount, specialPrice) values ('PP03', '1001', 'PT03', 'SP02', 1000, 5.50)");
+            ReloadCaches();
             Field<CheckBoxX>("cbxSelectTicketQuantity").Checked = true;
             Field<CheckBoxX>("cbxSelectStockQuantity").Checked = false;
 
@@ -165,8 +170,17 @@ namespace BarcodeScale.Tests
             Assert.Equal(2, rows.Count);
             Assert.Equal(50m, Convert.ToDecimal(Row(rows, "SP01").Cells["PrintNum"].Value));
             Assert.Equal(30m, Convert.ToDecimal(Row(rows, "SP02").Cells["PrintNum"].Value));
-            // The unknown detail does not keep the store's promotion (CX20240301) off 香蕉.
+            // The unknown detail does not keep the store's promotion (CX20240301) off 香蕉, and the
+            // lower of the two promotion prices is kept.
             Assert.Equal(4.99m, Convert.ToDecimal(Row(rows, "SP02").Cells["SpecialPrice"].Value));
+
+            // CX20240301 runs from 22:00 to 02:00; imported again at 01:30 it still prices 香蕉.
+            SqliteUtils.Execute("update pos_promotion_ticket set startTime = '22:00', endTime = '02:00' where id = 'PT01'");
+            ReloadCaches();
+            Call("deleteAllCom_Click", null, EventArgs.Empty);
+            Field<DateTimeInput>("dateTimeInput1").Value = DateTime.Today.AddHours(1.5);
+            Import<PurchaseReceiptOrder>("BtnPurchaseReceiptTicket_Click");
+            Assert.Equal(4.99m, Convert.ToDecimal(Row(Rows(), "SP02").Cells["SpecialPrice"].Value));
         }
 
         [Fact]

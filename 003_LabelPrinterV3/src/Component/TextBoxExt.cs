@@ -202,12 +202,14 @@ namespace LabelPrinterV3.Component
 
             // The dialog opens with the current font. Setting Font then triggers OnFontChanged,
             // which resizes the height to fit.
-            FontDialog dialog = new FontDialog();
-            dialog.Font = this.Font;
-            if (System.Windows.Forms.DialogResult.OK == dialog.ShowDialog())
+            using (FontDialog dialog = new FontDialog())
             {
-                Font newFont = dialog.Font;
-                this.Font = newFont;
+                dialog.Font = this.Font;
+                if (System.Windows.Forms.DialogResult.OK == dialog.ShowDialog())
+                {
+                    Font newFont = dialog.Font;
+                    this.Font = newFont;
+                }
             }
         }
     }
