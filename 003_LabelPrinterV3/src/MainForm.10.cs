@@ -1959,8 +1959,14 @@ namespace LabelPrinterV3
             this.cbxPrintDelay.FormattingEnabled = true;
             this.cbxPrintDelay.ItemHeight = 18;
             this.cbxPrintDelay.Items.AddRange(new object[] {
-            this.comboItem33,
-            this.comboItem34});
+            "1",
+            "2",
+            "3",
+            "0",
+            "0.1",
+            "0.3",
+            "0.5",
+            "0.8"});
             this.cbxPrintDelay.Location = new System.Drawing.Point(414, 52);
             this.cbxPrintDelay.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
             this.cbxPrintDelay.Name = "cbxPrintDelay";

@@ -135,10 +135,9 @@ namespace LabelPrinterV3 {
                         // of the template's own list.
                         var tmpTemplate = ObjectUtils.Copy(template.ContentList);
                         foreach (var item in tmpTemplate) {
-                            // The pattern is greedy and does not cross a newline. Text holding two
-                            // placeholders gives one match running from the first # to the last,
-                            // and that whole span is used as the lookup key.
-                            var matchCollection = Regex.Matches(item.Text, "#(.*)#");
+                            // The pattern is lazy and does not cross a newline, so text holding two
+                            // placeholders gives one match, and one lookup key, per placeholder.
+                            var matchCollection = Regex.Matches(item.Text, "#(.*?)#");
                             for (var i = 0; i < matchCollection.Count; i++) {
                                 var K = matchCollection[i].ToString();
                                 var V = matchCollection[i].ToString();
@@ -179,23 +178,25 @@ namespace LabelPrinterV3 {
                             if (printRotation > 0) {
                                 switch (printRotation) {
                                     case 90:
-                                        tmpY = ((realTemplateHeight*(columnIndex - 1)) + (realRowTemplateGap*(columnIndex - 1)))*-1;
-                                        tmpX = realTemplateWidth * (rowIndex - 1) + realTempGap * (rowIndex - 1);
+                                        tmpY = ((realTemplateHeight*(columnIndex - 1)) + (realTempGap*(columnIndex - 1)))*-1;
+                                        tmpX = realTemplateWidth * (rowIndex - 1) + realRowTemplateGap * (rowIndex - 1);
                                         break;
                                     case 180:
                                         tmpX *= -1;
                                         tmpY *= -1;
                                         break;
                                     case 270:
-                                        tmpY = realTemplateHeight*(columnIndex - 1) + realRowTemplateGap*(columnIndex - 1);
-                                        tmpX = (realTemplateWidth*(rowIndex - 1) + realTempGap*(rowIndex - 1)) * -1 ;
+                                        tmpY = realTemplateHeight*(columnIndex - 1) + realTempGap*(columnIndex - 1);
+                                        tmpX = (realTemplateWidth*(rowIndex - 1) + realRowTemplateGap*(rowIndex - 1)) * -1 ;
                                         break;
                                 }
                             }
                             // Width and height are reduced by 1 because DrawRectangle's outline
                             // covers one pixel past the given size. Without it the right and
                             // bottom edges would reach one pixel beyond the label.
-                            graphics.DrawRectangle(new Pen(Color.Black), new Rectangle(tmpX, tmpY, realTemplateWidth - 1, realTemplateHeight - 1));
+                            using (var pen = new Pen(Color.Black)) {
+                                graphics.DrawRectangle(pen, new Rectangle(tmpX, tmpY, realTemplateWidth - 1, realTemplateHeight - 1));
+                            }
                         }
 
                         foreach (var item in tmpTemplate) {
@@ -228,11 +229,12 @@ namespace LabelPrinterV3 {
                             // width and height of the linear barcode image.
                             var barcodeWide = DpiUtils.DotsToPixels((int) barcodeHeight, printerDpi);
                             if (item.Name == "itemBarCodeCom") {
-                                // A missing or null #BarCode# entry throws here, outside the QR
-                                // try block. Only the outer catch handles it, so the whole export
-                                // stops with the pages built so far. The same holds for #SubNo#
-                                // and #SpecCode# below.
-                                var value = rowInfo["#BarCode#"].ToString();
+                                // A missing, null or empty #BarCode# entry draws no barcode, as in
+                                // TscPrinter. The same holds for #SubNo# and #SpecCode# below.
+                                var value = Convert.ToString(rowInfo["#BarCode#"]);
+                                if (string.IsNullOrEmpty(value)) {
+                                    continue;
+                                }
                                 if (printer.BarcodeType == BarcodeTypeEnum.二维码) {
                                     var barcodeWriter = new BarcodeWriter();
                                     barcodeWriter.Format = BarcodeFormat.QR_CODE;
@@ -287,12 +289,17 @@ namespace LabelPrinterV3 {
                                     barcodeBitmap.AlternateLabel = value;
                                     Image barcode = barcodeBitmap.Encode(type, value);
                                     graphics.DrawImage(barcode, new Point(x, y));
+                                    barcode.Dispose();
+                                    font.Dispose();
                                     continue;
                                 }
                             }
                             
                             if (item.Name == "itemSubNoCom") {
-                                var value = rowInfo["#SubNo#"].ToString();
+                                var value = Convert.ToString(rowInfo["#SubNo#"]);
+                                if (string.IsNullOrEmpty(value)) {
+                                    continue;
+                                }
                                 if (printer.BarcodeType == BarcodeTypeEnum.二维码) {
                                     var barcodeWriter = new BarcodeWriter();
                                     barcodeWriter.Format = BarcodeFormat.QR_CODE;
@@ -342,12 +349,17 @@ namespace LabelPrinterV3 {
                                     barcodeBitmap.AlternateLabel = value;
                                     Image barcode = barcodeBitmap.Encode(type, value);
                                     graphics.DrawImage(barcode, new Point(x, y));
+                                    barcode.Dispose();
+                                    font.Dispose();
                                     continue;
                                 }
                             } 
                             
                             if (item.Name == "itemSpecCodeCom") {
-                                var value = rowInfo["#SpecCode#"].ToString();
+                                var value = Convert.ToString(rowInfo["#SpecCode#"]);
+                                if (string.IsNullOrEmpty(value)) {
+                                    continue;
+                                }
                                 if (printer.BarcodeType == BarcodeTypeEnum.二维码) {
                                     var barcodeWriter = new BarcodeWriter();
                                     barcodeWriter.Format = BarcodeFormat.QR_CODE;
@@ -397,6 +409,8 @@ namespace LabelPrinterV3 {
                                     barcodeBitmap.AlternateLabel = value;
                                     Image barcode = barcodeBitmap.Encode(type, value);
                                     graphics.DrawImage(barcode, new Point(x, y));
+                                    barcode.Dispose();
+                                    font.Dispose();
                                     continue;
                                 }
                             }
@@ -411,8 +425,9 @@ namespace LabelPrinterV3 {
                             }else
                             {
                                 FontEntity fontEntity = item.Font;
-                                var font = new Font(fontEntity.FamilyName, fontEntity.EmSize, fontEntity.Style, fontEntity.Unit, fontEntity.GdiCharSet, fontEntity.GdiVerticalFont);
-                                graphics.DrawString(item.Text, font, Brushes.Black, x, y);
+                                using (var font = new Font(fontEntity.FamilyName, fontEntity.EmSize, fontEntity.Style, fontEntity.Unit, fontEntity.GdiCharSet, fontEntity.GdiVerticalFont)) {
+                                    graphics.DrawString(item.Text, font, Brushes.Black, x, y);
+                                }
                             }
                         }
 
@@ -488,7 +503,7 @@ namespace LabelPrinterV3 {
                 foreach (var rowInfo in dataList) {
                     var tmpTemplate = ObjectUtils.Copy(template.ContentList);
                     foreach (var item in tmpTemplate) {
-                        var matchCollection = Regex.Matches(item.Text, "#(.*)#");
+                        var matchCollection = Regex.Matches(item.Text, "#(.*?)#");
                         for (var i = 0; i < matchCollection.Count; i++) {
                             var K = matchCollection[i].ToString();
                             var V = matchCollection[i].ToString();

@@ -72,9 +72,9 @@ namespace LabelPrinterV3
                 _currentOpenTem = fileName;
 
                 var fileSuffix = Path.GetExtension(fileName);
-                // This comparison is case-sensitive, so a file ending in ".TEM" is refused even
-                // though the dialog filter lists it.
-                if (!new[] { ".tem" }.Contains(fileSuffix))
+                // The comparison ignores case, so a file ending in ".TEM" that the dialog lists is
+                // accepted too.
+                if (!new[] { ".tem" }.Contains(fileSuffix.ToLowerInvariant()))
                 {
                     MessageBox.Show("请选择模板文件，仅能选择后缀为tem的文件！");
                     return;
@@ -288,9 +288,12 @@ namespace LabelPrinterV3
                         }
                     }
 
-                    e.Graphics.DrawRectangle(
-                        new Pen(Color.Black), new Rectangle(left2, top2, widthShaow - 1,
-                            heightShaow - 1));
+                    using (Pen pen = new Pen(Color.Black))
+                    {
+                        e.Graphics.DrawRectangle(
+                            pen, new Rectangle(left2, top2, widthShaow - 1,
+                                heightShaow - 1));
+                    }
                 }
                 #endregion 打印外边距
 
@@ -373,11 +376,13 @@ namespace LabelPrinterV3
                                 barcode.AlternateLabel = v;
                                 Image img = barcode.Encode(encoderType, v);
                                 e.Graphics.DrawImage(img, new Point(printX, printY));
+                                img.Dispose();
+                                font2.Dispose();
                             }
                         }
                     }
 
-                    if (content.Name == "itemSubNoCom")
+                    else if (content.Name == "itemSubNoCom")
                     {
 
                         var v = Convert.ToString(rowDataDictionary["#SubNo#"]);
@@ -385,7 +390,10 @@ namespace LabelPrinterV3
                         {
 
                             BarcodeFormat format = BarcodeFormat.CODE_128;
-                            Enum.TryParse(printerObject.BarcodeFormat, out format);
+                            if (!Enum.TryParse(printerObject.BarcodeFormat, out format))
+                            {
+                                format = BarcodeFormat.CODE_128;
+                            }
                             int barCodeImgWidth = DpiUtils.DotsToPixels((int)barHeight + 24, dpi);
                             BarcodeWriter barcodeWriter = new BarcodeWriter
                             {
@@ -401,7 +409,10 @@ namespace LabelPrinterV3
                             // it here lets the remaining fields still be drawn.
                             try
                             {
-                                g.DrawImage(barcodeWriter.Write(v), new System.Drawing.Point(printItem.X, printItem.Y));
+                                using (Bitmap img = barcodeWriter.Write(v))
+                                {
+                                    g.DrawImage(img, new System.Drawing.Point(printX, printY));
+                                }
                             }
                             catch (Exception ex)
                             {
@@ -416,7 +427,10 @@ namespace LabelPrinterV3
                         if (!string.IsNullOrEmpty(v))
                         {
                             BarcodeFormat format = BarcodeFormat.CODE_128;
-                            Enum.TryParse(printerObject.BarcodeFormat, out format);
+                            if (!Enum.TryParse(printerObject.BarcodeFormat, out format))
+                            {
+                                format = BarcodeFormat.CODE_128;
+                            }
                             int barCodeImgWidth = DpiUtils.DotsToPixels((int)barHeight + 24, dpi);
                             BarcodeWriter barcodeWriter = new BarcodeWriter
                             {
@@ -430,7 +444,10 @@ namespace LabelPrinterV3
                             };//format可以决定条码或二维码
                             try
                             {
-                                g.DrawImage(barcodeWriter.Write(v), new System.Drawing.Point(printItem.X, printItem.Y));
+                                using (Bitmap img = barcodeWriter.Write(v))
+                                {
+                                    g.DrawImage(img, new System.Drawing.Point(printX, printY));
+                                }
                             }
                             catch (Exception ex)
                             {
@@ -442,7 +459,7 @@ namespace LabelPrinterV3
                     else
                     {
                         //正则表达式提取需要替换的数据
-                        MatchCollection items = Regex.Matches(content.Text, "#(.*)#");
+                        MatchCollection items = Regex.Matches(content.Text, "#(.*?)#");
                         for (int itemIndex = 0; itemIndex < items.Count; itemIndex++)
                         {
                             string replaceKey = items[itemIndex].ToString();
@@ -481,9 +498,11 @@ namespace LabelPrinterV3
                         }
                         else
                         {
-                            Font font = new Font(printItem.Font.FamilyName, printItem.Font.EmSize, printItem.Font.Style, printItem.Font.Unit, printItem.Font.GdiCharSet,
-                                printItem.Font.GdiVerticalFont);
-                            e.Graphics.DrawString(printItem.Text, font, Brushes.Black, printX, printY);
+                            using (Font font = new Font(printItem.Font.FamilyName, printItem.Font.EmSize, printItem.Font.Style, printItem.Font.Unit, printItem.Font.GdiCharSet,
+                                printItem.Font.GdiVerticalFont))
+                            {
+                                e.Graphics.DrawString(printItem.Text, font, Brushes.Black, printX, printY);
+                            }
                         }
                     }
                 }
@@ -545,6 +564,7 @@ namespace LabelPrinterV3
         private void PrintDocument1_EndPrint(object sender, PrintEventArgs e)
         {
             currentPrint = 0;
+            prepareBitmap?.ForEach(b => b.Dispose());
             prepareBitmap = null;
         }
 

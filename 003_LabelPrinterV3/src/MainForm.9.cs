@@ -92,6 +92,7 @@ namespace LabelPrinterV3
                                 cell.GridRow.Cells["SpecName"].Value = string.Empty;
                                 cell.GridRow.Cells["UnitName"].Value = string.Empty;
                                 cell.GridRow.Cells["ShortName"].Value = string.Empty;
+                                cell.GridRow.Cells["ValidDays"].Value = 0;
                                 cell.GridRow.Cells["BrandName"].Value = string.Empty;
                                 cell.GridRow.Cells["SupplierNo"].Value = string.Empty;
                                 cell.GridRow.Cells["SupplierName"].Value = string.Empty;

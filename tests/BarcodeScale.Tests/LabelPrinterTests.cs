@@ -275,20 +275,46 @@ namespace BarcodeScale.Tests
 
             Scan("6901234567892");
             Grid.SetActiveRow((GridRow)Grid.Rows[0]);
-            var preview = Field<Control>(form, "previewPanel");
-            using (var bmp = new Bitmap(preview.Width, preview.Height))
+            using (var bmp = Preview())
             {
-                using (var g = Graphics.FromImage(bmp))
-                {
-                    g.Clear(Color.White);
-                    Call(form, "previewPanel_Paint", preview, new PaintEventArgs(g, preview.ClientRectangle));
-                }
                 int dark = 0;
                 for (int x = 0; x < bmp.Width; x++)
                     for (int y = 0; y < bmp.Height; y++)
                         if (bmp.GetPixel(x, y).GetBrightness() < 0.2f) dark++;
                 Assert.True(dark > 200, "dark pixels: " + dark);
             }
+
+            // a text holding two placeholders previews as their two values
+            var name = Field<Control>(form, "textBoxExt1");
+            name.Text = "#品名# #零售价#";
+            using (var filled = Preview())
+            {
+                name.Text = "洗洁精 9.9";
+                using (var typed = Preview())
+                    Assert.Equal(0, Differences(filled, 0, typed, 0, filled.Width, filled.Height));
+            }
+        }
+
+        private Bitmap Preview()
+        {
+            var preview = Field<Control>(form, "previewPanel");
+            var bmp = new Bitmap(preview.Width, preview.Height);
+            using (var g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                Call(form, "previewPanel_Paint", preview, new PaintEventArgs(g, preview.ClientRectangle));
+            }
+            return bmp;
+        }
+
+        // The pixels that differ between a's width x height area at (ax, 0) and b's at (bx, 0).
+        internal static int Differences(Bitmap a, int ax, Bitmap b, int bx, int width, int height)
+        {
+            int differ = 0;
+            for (int x = 0; x < width; x++)
+                for (int y = 0; y < height; y++)
+                    if (a.GetPixel(ax + x, y) != b.GetPixel(bx + x, y)) differ++;
+            return differ;
         }
 
         [Fact]

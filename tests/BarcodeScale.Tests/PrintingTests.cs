@@ -1,7 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -13,6 +16,8 @@ using System.Windows.Forms;
 using CloudApi;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
+using DevComponents.DotNetBar.SuperGrid;
+using EPOS.Common;
 using LabelPrinterV3;
 using LabelPrinterV3.Utils;
 using Xunit;
@@ -120,12 +125,66 @@ namespace BarcodeScale.Tests
             throw new TimeoutException("no PDF from the CUPS queue");
         }
 
+        // The A4 path's page images (ExportPrintImg) of the rows to print, on the PDF queue's paper.
+        private List<Bitmap> Pages()
+        {
+            var document = new PrintDocument();
+            document.PrinterSettings.PrinterName = "PDF";
+            return (List<Bitmap>)Call(form, "ExportPrintImg", Call(form, "GetPrinterTemplate", true),
+                (List<Hashtable>)Call(form, "InstallPrintProduct", false), document, Call(form, "GetPrinterObject"));
+        }
+
+        private void PrintNum(string name, int count)
+        {
+            foreach (GridRow row in Get<SuperGridControl>("gridProduct").PrimaryGrid.Rows)
+                if (name.Equals(row.Cells["Name"].Value)) row.Cells["PrintNum"].Value = count;
+        }
+
         [Fact]
         public void A4PrinterPutsBothLabelsOnOnePage()
         {
             Get<CheckBoxX>("cbxPrinterTypeBlank").Checked = true;
+            // a 自编码 barcode on the label, which the goods lack, prints nothing
+            Get<Control>("itemSubNoCom").Location = new Point(140, 59);
             var image = Assert.Single(PrintToPdf());
             Assert.Equal("1", image[0]);
+        }
+
+        [Fact]
+        public void A4PageFillsEachPlaceholderOfAText()
+        {
+            // one 60*40 mm label of 香蕉 (480*320 dots at 203 dpi) whose 品名 text holds two
+            // placeholders prints as the text of their two values
+            PrintNum("洗洁精", 0);
+            var name = Get<Control>("textBoxExt1");
+            name.Text = "#品名# #零售价#";
+            using (var filled = Pages().Single())
+            {
+                name.Text = "香蕉 6.5";
+                using (var typed = Pages().Single())
+                    Assert.Equal(0, LabelPrinterTests.Differences(filled, 0, typed, 0, 480, 320));
+            }
+        }
+
+        [Fact]
+        public void A4PageOfTurnedLabelsBordersEachLabelWhereItsContentIs()
+        {
+            // two 60*40 mm labels of 香蕉 in a row, turned 90°, bordered, 10 mm row gap and 2 mm
+            // column gap: at 203 dpi the second is the first moved a label height and a column gap
+            PrintNum("香蕉", 2);
+            PrintNum("洗洁精", 0);
+            Get<NumericUpDown>("labelColumnNumCom").Value = 2;
+            Get<NumericUpDown>("labelRowLengthCom").Value = 10;
+            Get<NumericUpDown>("labelColumnLengthCom").Value = 2;
+            Get<CheckBoxX>("cbxPrintBorder").Checked = true;
+            Get<CheckBoxX>("cbxXz90r").Checked = true;
+            int step = DpiUtils.MillimetersToDots(203, 40) + DpiUtils.MillimetersToDots(203, 2);
+            using (var page = Pages().Single())
+            {
+                // the first label is drawn: its place differs from the blank page on the right
+                Assert.NotEqual(0, LabelPrinterTests.Differences(page, 0, page, 1000, step, 480));
+                Assert.Equal(0, LabelPrinterTests.Differences(page, 0, page, step, step, 480));
+            }
         }
 
         [Fact]
@@ -141,13 +200,15 @@ namespace BarcodeScale.Tests
         {
             LabelPrinter("TSC", "驱动");
             Select("printerDriverCom", "PDF");
+            // a text holding two placeholders
+            Get<Control>("textBoxExt18").Text = "零售价:#零售价#/#单位#";
             Print();
             var text = Captured();
             // positions in dots at 203 dpi: pixels * 203/96 plus the 2 mm paddings (16 dots)
             Assert.Contains("[TSCLIB.dll PDF] openport printer=\"PDF\"", text);
             Assert.Contains("windowsfont x=24 y=24", text);
             Assert.Contains("text=\"品名:洗洁精\"", text);
-            Assert.Contains("text=\"零售价:9.9", text);
+            Assert.Contains("text=\"零售价:9.9/瓶\"", text);
             Assert.Contains("code=\"6901234567892\"", text);
             Assert.Contains("text=\"品名:香蕉\"", text);
             Assert.Equal(2, text.Split('\n').Count(l => l.Contains("printlabel")));
