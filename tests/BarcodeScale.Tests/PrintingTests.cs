@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -14,6 +16,8 @@ using System.Windows.Forms;
 using CloudApi;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
+using DevComponents.DotNetBar.SuperGrid;
+using EPOS.Common;
 using LabelPrinterV3;
 using LabelPrinterV3.Api;
 using LabelPrinterV3.Entity;
@@ -149,12 +153,66 @@ namespace BarcodeScale.Tests
             throw new TimeoutException("no PDF from the CUPS queue");
         }
 
+        // The A4 path's page images (ExportPrintImg) of the rows to print, on the PDF queue's paper.
+        private List<Bitmap> Pages()
+        {
+            var document = new PrintDocument();
+            document.PrinterSettings.PrinterName = "PDF";
+            return (List<Bitmap>)Call(form, "ExportPrintImg", Call(form, "GetPrinterTemplate", true),
+                (List<Hashtable>)Call(form, "InstallPrintProduct", false), document, Call(form, "GetPrinterObject"));
+        }
+
+        private void PrintNum(string name, int count)
+        {
+            foreach (GridRow row in Get<SuperGridControl>("gridProduct").PrimaryGrid.Rows)
+                if (name.Equals(row.Cells["Name"].Value)) row.Cells["PrintNum"].Value = count;
+        }
+
         [Fact]
         public void A4PrinterPutsBothLabelsOnOnePage()
         {
             Get<CheckBoxX>("cbxPrinterTypeBlank").Checked = true;
+            // a 自编码 barcode on the label, which the goods lack, prints nothing
+            Get<Control>("itemSubNoCom").Location = new Point(140, 59);
             var image = Assert.Single(PrintToPdf());
             Assert.Equal("1", image[0]);
+        }
+
+        [Fact]
+        public void A4PageFillsEachPlaceholderOfAText()
+        {
+            // one 60*40 mm label of 香蕉 (480*320 dots at 203 dpi) whose 品名 text holds two
+            // placeholders prints as the text of their two values
+            PrintNum("洗洁精", 0);
+            var name = Get<Control>("textBoxExt1");
+            name.Text = "#品名# #零售价#";
+            using (var filled = Pages().Single())
+            {
+                name.Text = "香蕉 6.5";
+                using (var typed = Pages().Single())
+                    Assert.Equal(0, LabelPrinterTests.Differences(filled, 0, typed, 0, 480, 320));
+            }
+        }
+
+        [Fact]
+        public void A4PageOfTurnedLabelsBordersEachLabelWhereItsContentIs()
+        {
+            // two 60*40 mm labels of 香蕉 in a row, turned 90°, bordered, 10 mm row gap and 2 mm
+            // column gap: at 203 dpi the second is the first moved a label height and a column gap
+            PrintNum("香蕉", 2);
+            PrintNum("洗洁精", 0);
+            Get<NumericUpDown>("labelColumnNumCom").Value = 2;
+            Get<NumericUpDown>("labelRowLengthCom").Value = 10;
+            Get<NumericUpDown>("labelColumnLengthCom").Value = 2;
+            Get<CheckBoxX>("cbxPrintBorder").Checked = true;
+            Get<CheckBoxX>("cbxXz90r").Checked = true;
+            int step = DpiUtils.MillimetersToDots(203, 40) + DpiUtils.MillimetersToDots(203, 2);
+            using (var page = Pages().Single())
+            {
+                // the first label is drawn: its place differs from the blank page on the right
+                Assert.NotEqual(0, LabelPrinterTests.Differences(page, 0, page, 1000, step, 480));
+                Assert.Equal(0, LabelPrinterTests.Differences(page, 0, page, step, step, 480));
+            }
         }
 
         [Fact]
@@ -163,6 +221,26 @@ namespace BarcodeScale.Tests
             Get<CheckBoxX>("cbxPrinterTypeDriver").Checked = true;
             var images = PrintToPdf();
             Assert.Equal(new[] { "1", "2" }, images.Select(i => i[0]));
+
+            // turned 180 degrees, 品名 moved 40 to the right stays on the label: the page drawn on
+            // a bitmap twice the label's width (hundredths of an inch) has nothing right of it
+            Get<CheckBoxX>("cbxXz180").Checked = true;
+            Get<Control>("textBoxExt1").Location = new Point(40, 4);
+            Call(form, "PrintDocument1_BeginPrint2", null, new PrintEventArgs());
+            var width = (int)Call(form, "MM2in100", Get<NumericUpDown>("labelWidthCom").Value);
+            var height = (int)Call(form, "MM2in100", Get<NumericUpDown>("labelHeightCom").Value);
+            using (var bmp = new Bitmap(width * 2, height))
+            {
+                using (var g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.White);
+                    var page = new PageSettings { PaperSize = new PaperSize("custom", width, height) };
+                    Call(form, "PrintDocument1_PrintPage2", null, new PrintPageEventArgs(g, new Rectangle(0, 0, width, height), new Rectangle(0, 0, width, height), page));
+                }
+                Func<int, int, int> dark = (from, to) => Enumerable.Range(from, to - from).Sum(x => Enumerable.Range(0, height).Count(y => bmp.GetPixel(x, y).GetBrightness() < 0.5f));
+                Assert.True(dark(0, width) > 100, "dark pixels on the label: " + dark(0, width));
+                Assert.Equal(0, dark(width, width * 2));
+            }
         }
 
         [Fact]
@@ -170,13 +248,15 @@ namespace BarcodeScale.Tests
         {
             LabelPrinter("TSC", "驱动");
             Select("printerDriverCom", "PDF");
+            // a text holding two placeholders
+            Get<Control>("textBoxExt18").Text = "零售价:#零售价#/#单位#";
             Print();
             var text = Captured();
             // positions in dots at 203 dpi: pixels * 203/96 plus the 2 mm paddings (16 dots)
             Assert.Contains("[TSCLIB.dll PDF] openport printer=\"PDF\"", text);
             Assert.Contains("windowsfont x=24 y=24", text);
             Assert.Contains("text=\"品名:洗洁精\"", text);
-            Assert.Contains("text=\"零售价:9.9", text);
+            Assert.Contains("text=\"零售价:9.9/瓶\"", text);
             Assert.Contains("code=\"6901234567892\"", text);
             Assert.Contains("text=\"品名:香蕉\"", text);
             Assert.Equal(2, text.Split('\n').Count(l => l.Contains("printlabel")));
@@ -300,12 +380,26 @@ namespace BarcodeScale.Tests
         {
             LabelPrinter("通用", "串口");
             Select("cbxComPort", "COM2");
+            // a text with two placeholders gets both filled
+            Get<Control>("textBoxExt18").Text = "#品名#:#零售价#";
             Print();
             var text = Captured();
             Assert.Contains("[POSDLL.dll COM2] POS_Open name=\"COM2\" baud=9600 data=8 stop=0 parity=0 type=3", text);
             Assert.Contains("TEXT 24,24,\"TSS24.BF2\",0,1,1,\"品名:洗洁精\"", text);
+            Assert.Contains("\"洗洁精:9.9", text);
             Assert.Contains("BARCODE 22,141,\"EAN13\",50.0,1,0,1,4,\"6901234567892\"", text);
             Assert.Contains("\"品名:香蕉\"", text);
+
+            // A row the serial job cannot send (its image is missing) fails the job.
+            var printer = new LabelPrinterV3.Entity.PrinterObject { PortType = PortType.串口 };
+            var row = new LabelPrinterV3.Entity.PrintContent { Format = LabelPrinterV3.Entity.RowFormat.Bitmap, BitmapFile = "missing.bmp" };
+            Assert.False(PrinterUtils.PrintContent(printer, new List<LabelPrinterV3.Entity.PrintContent> { row }).Item1);
+        }
+
+        [Fact]
+        public void TextWrappedNarrowerThanAWideCharacterTakesOneCharacterALine()
+        {
+            Assert.Equal(new[] { "中", "文" }, StringUtils.GetStringSplit("中文", 1));
         }
 
         [Fact]
