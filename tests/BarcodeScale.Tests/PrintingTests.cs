@@ -391,9 +391,9 @@ namespace BarcodeScale.Tests
             Assert.Contains("\"品名:香蕉\"", text);
 
             // A row the serial job cannot send (its image is missing) fails the job.
-            var printer = new LabelPrinterV3.Entity.PrinterObject { PortType = PortType.串口 };
-            var row = new LabelPrinterV3.Entity.PrintContent { Format = LabelPrinterV3.Entity.RowFormat.Bitmap, BitmapFile = "missing.bmp" };
-            Assert.False(PrinterUtils.PrintContent(printer, new List<LabelPrinterV3.Entity.PrintContent> { row }).Item1);
+            var printer = new PrinterObject { PortType = PortType.串口 };
+            var row = new PrintContent { Format = RowFormat.Bitmap, BitmapFile = "missing.bmp" };
+            Assert.False(PrinterUtils.PrintContent(printer, new List<PrintContent> { row }).Item1);
         }
 
         [Fact]
